@@ -1,0 +1,59 @@
+/*
+ * Runs SQL through the inherited adapter's connection: each method builds a text command, installs
+ * it as the select command, then fills a new table or data set. One returns typed device rows for
+ * any query; the other reads the largest DeviceID.
+ */
+using DBAccess.DeviceManageDataSetTableAdapters;
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Linq;
+using System.Diagnostics;
+using System.Data;
+using System.Data.Common;
+using System.Data.SQLite;
+
+namespace DBAccess
+{
+    public class DeviceAdapter : DeviceTableAdapter
+    {
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.ComponentModel.Design.HelpKeywordAttribute("vs.data.TableAdapter")]
+        [global::System.ComponentModel.DataObjectMethodAttribute(global::System.ComponentModel.DataObjectMethodType.Select, true)]
+        public virtual DeviceManageDataSet.DeviceDataTable QueryData(string SQL)
+        {
+            SQLiteCommand who = new SQLiteCommand();
+            who.Connection = this.Connection;
+            who.CommandType = CommandType.Text;
+            who.CommandText = SQL;
+            // Replaces the adapter's select command, so later fills through this adapter run this
+            // query until it is replaced again.
+            this.Adapter.SelectCommand = who;
+            DeviceManageDataSet.DeviceDataTable dataTable = new DeviceManageDataSet.DeviceDataTable();
+            this.Adapter.Fill(dataTable);
+
+            return dataTable;
+        }
+        public virtual int QueryDataMaxRowID()
+        {
+            SQLiteCommand who = new SQLiteCommand();
+            who.Connection = this.Connection;
+            who.CommandType = CommandType.Text;
+            who.CommandText = "select max(DeviceID) as MaxRowID from Device;";
+            this.Adapter.SelectCommand = who;
+            DataSet dataset = new DataSet();
+            this.Adapter.Fill(dataset);
+
+            int maxNum = 1;
+            // TryParse leaves 0 on failure, so the reset below restores the fallback: a NULL max
+            // from an empty table gives 1, while stored IDs 3 and 7 give 7.
+            if (!Int32.TryParse(dataset.Tables["Device"].Rows[0]["MaxRowID"].ToString(), out maxNum))
+            {
+                maxNum = 1;
+            }
+
+            return maxNum;
+        }
+
+    }
+}

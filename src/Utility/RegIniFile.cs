@@ -1,0 +1,13 @@
+namespace Utility
+{
+    public class RegIniFile
+    {
+        public RegIniFile()
+        {
+           
+
+        }
+
+
+    }
+}
