@@ -63,7 +63,7 @@ namespace Seltedex.DeviceSDK
         TYPE_INLEFT,
     }
 
-    public enum BIGIMAGEKIND : uint
+    public enum BIGIMAGEFORMAT : uint
     {
         /// <summary>
         /// The known kinds take 0 to 7 in declaration order. BI_UNKNOWN sits apart at 0xFF, so new
@@ -151,7 +151,7 @@ namespace Seltedex.DeviceSDK
     /// <param name="dw64TimeMS">事件触发时间，毫秒</param>
     /// <returns>0代表成功</returns>
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    public delegate int HVAPI_CALLBACK_RECORD_BIGIMAGE(IntPtr pUserData, uint dwCarID, BIGIMAGEKIND wImgType,
+    public delegate int HVAPI_CALLBACK_RECORD_BIGIMAGE(IntPtr pUserData, uint dwCarID, BIGIMAGEFORMAT wImgType,
         uint wWidth, uint wHeight, IntPtr pbPicData, uint dwImgDataLen, RESULTTYPE dwRecordType, long dw64TimeMS);
 
     /// <summary>

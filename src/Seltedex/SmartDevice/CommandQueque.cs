@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Runtime.Remoting.Messaging;
-using System.Windows;
-using System.Windows.Documents;
 
 namespace Seltedex.SmartDevice
 {
