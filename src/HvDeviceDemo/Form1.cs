@@ -65,7 +65,7 @@ namespace HvDeviceDemo
         /// </summary>
         [DllImport("HvDeviceVideo.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
         [SuppressUnmanagedCodeSecurity]
-        public static extern IntPtr open_player([MarshalAs(UnmanagedType.AnsiBStr)] String url);     
+        public static extern IntPtr open_player([MarshalAs(UnmanagedType.LPStr)] String url);     
 
         [DllImport("HvDeviceVideo.dll", CharSet = CharSet.Ansi, CallingConvention = CallingConvention.Cdecl)]
         [SuppressUnmanagedCodeSecurity]

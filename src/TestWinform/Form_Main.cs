@@ -1,0 +1,2 @@
+using System.Windows.Forms;
+namespace TestWinform { public class Form_Main : Form { } }
