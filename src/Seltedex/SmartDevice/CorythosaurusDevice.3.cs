@@ -456,16 +456,10 @@ namespace Seltedex.SmartDevice
                 long lpFreeBytesAvailableToCaller = 0;
                 long lpTotalNumberOfBytes = 0;
                 long lpTotalNumberOfFreeBytes = 0;
-                // Free space is checked only on a drive-letter path. With no such path, the free
-                // space stays 0, the 200 MB check below fails, and nothing is saved.
-                if (!string.IsNullOrEmpty(base.ResultSavePath) && base.ResultSavePath.IndexOf(":") != -1)
-                {
-                    string saveDriver = base.ResultSavePath.Substring(0, base.ResultSavePath.IndexOf(":")) + ":\\";
-                    if (!Directory.Exists(saveDriver))
-                        lpFreeBytesAvailableToCaller = 0;
-                    else
-                        UtilityTool.WindowsApi.GetDiskFreeSpaceEx(saveDriver, out lpFreeBytesAvailableToCaller, out lpTotalNumberOfBytes, out lpTotalNumberOfFreeBytes);
-                }
+                // Free space is checked on the volume of the save folder. With no save folder, the
+                // free space stays 0, the 200 MB check below fails, and nothing is saved.
+                if (!string.IsNullOrEmpty(base.ResultSavePath))
+                    UtilityTool.WindowsApi.GetDiskFreeSpaceEx(base.ResultSavePath, out lpFreeBytesAvailableToCaller, out lpTotalNumberOfBytes, out lpTotalNumberOfFreeBytes);
                 // Bytes are converted to MB: saving needs more than 200 MB free, e.g. 209,715,200
                 // bytes (exactly 200 MB) is still refused.
                 if ((lpFreeBytesAvailableToCaller / 1024 / 1024) <= 200)
@@ -508,14 +502,8 @@ namespace Seltedex.SmartDevice
                 long lpFreeBytesAvailableToCaller = 0;
                 long lpTotalNumberOfBytes = 0;
                 long lpTotalNumberOfFreeBytes = 0;
-                if (!string.IsNullOrEmpty(ResultSavePath) && ResultSavePath.IndexOf(":") != -1)
-                {
-                    string saveDriver = ResultSavePath.Substring(0, ResultSavePath.IndexOf(":")) + ":\\";
-                    if (!Directory.Exists(saveDriver))
-                        lpFreeBytesAvailableToCaller = 0;
-                    else
-                        UtilityTool.WindowsApi.GetDiskFreeSpaceEx(saveDriver, out lpFreeBytesAvailableToCaller, out lpTotalNumberOfBytes, out lpTotalNumberOfFreeBytes);
-                }
+                if (!string.IsNullOrEmpty(ResultSavePath))
+                    UtilityTool.WindowsApi.GetDiskFreeSpaceEx(ResultSavePath, out lpFreeBytesAvailableToCaller, out lpTotalNumberOfBytes, out lpTotalNumberOfFreeBytes);
                 if ((lpFreeBytesAvailableToCaller / 1024 / 1024) <= 200)
                 {
                     NotifyResult = string.Format("【{0}】TFD交通信息存储空间不足,停止存储交通信息!", IP);

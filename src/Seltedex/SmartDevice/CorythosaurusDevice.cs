@@ -7,9 +7,7 @@ using System.Linq;
 using System.Timers;
 using System.Xml.Serialization;
 using UtilityTool;
-using UtilityDatabase;
 using System.Drawing;
-using UtilityEventManager;
 
 namespace Seltedex.SmartDevice
 {

@@ -200,7 +200,7 @@ namespace Seltedex.SmartDevice
             try
             {
 
-                DataRow[] devicerows = this.deviceDB.GetDBDevice(null);
+                List<DBAccess.DeviceManageDataSet.DeviceRow> devicerows = this.deviceDB.GetDBDevice(null);
                 foreach (DBAccess.DeviceManageDataSet.DeviceRow row  in devicerows)
                 {
                     SeltedexDevice indevice = null;
@@ -1075,10 +1075,10 @@ namespace Seltedex.SmartDevice
                                 //设备失去联系/
                                 if (device.Status != DeviceStatus.连接)
                                 {
-                                    // This return leaves ManageWorker itself and so stops the
-                                    // command thread; the same holds for each of the inline cases
-                                    // below that return when the device is not connected.
-                                    return;
+                                    // This break ends only this case, which is reported as
+                                    // failed; the same holds for each of the inline cases below
+                                    // when the device is not connected.
+                                    break;
                                 }
                                 // After the INI file uploads, the device is restarted with
                                 // RestartDevice(0).
@@ -1130,10 +1130,12 @@ namespace Seltedex.SmartDevice
                                     //设备失去联系/
                                     if (device.Status != DeviceStatus.连接)
                                     {
-                                        return;
+                                        break;
                                     }
                                     string onelineWhiteNameList = string.Empty;
                                     res = device.DownLoadWhiteNameList(ref onelineWhiteNameList);
+                                    // The downloaded list, one entry per line, is the success message.
+                                    cmdhandle.SuccessMessage = onelineWhiteNameList;
                                     cmdhandle.IsSuccess = res.Success;
                                 }
                                 break;
@@ -1152,7 +1154,7 @@ namespace Seltedex.SmartDevice
                                     //设备失去联系/
                                     if (device.Status != DeviceStatus.连接)
                                     {
-                                        return;
+                                        break;
                                     }
                                     res = device.AddWhiteNameList(param[1]);
                                     cmdhandle.IsSuccess = res.Success;
@@ -1173,7 +1175,7 @@ namespace Seltedex.SmartDevice
                                     //设备失去联系/
                                     if (device.Status != DeviceStatus.连接)
                                     {
-                                        return;
+                                        break;
                                     }
                                     res = device.DeleteWhiteNameList(param[1]);
                                     cmdhandle.IsSuccess = res.Success;
@@ -1193,9 +1195,11 @@ namespace Seltedex.SmartDevice
                                     //设备失去联系/
                                     if (device.Status != DeviceStatus.连接)
                                     {
-                                        return;
+                                        break;
                                     }
                                     res = device.GetOneWhiteNameList(param[1]);
+                                    // The entry found for the plate is the success message.
+                                    cmdhandle.SuccessMessage = res.Message;
                                     cmdhandle.IsSuccess = res.Success;
                                 }
                                 break;
@@ -1214,7 +1218,7 @@ namespace Seltedex.SmartDevice
                                     //设备失去联系/
                                     if (device.Status != DeviceStatus.连接)
                                     {
-                                        return;
+                                        break;
                                     }
 
                                     DeviceCommand cmdSave = new DeviceCommand();
@@ -1242,7 +1246,7 @@ namespace Seltedex.SmartDevice
                                     //设备失去联系/
                                     if (device.Status != DeviceStatus.连接)
                                     {
-                                        return;
+                                        break;
                                     }
                                     DeviceCommand cmdSave = new DeviceCommand();
                                     cmdSave.CommandKey = "ResetDevice";
@@ -1849,7 +1853,7 @@ namespace Seltedex.SmartDevice
         {
 
             SeltedexDevice device = (sender as SeltedexDevice);
-            if (e.PropertyName == "NewEventResult")
+            if (e.PropertyName == "EventMessageNotify")
             {
                 this.ResultString = "{" + device.IP + "}" + device.EventMessageNotify;
             }

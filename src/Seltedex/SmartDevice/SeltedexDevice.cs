@@ -2074,9 +2074,9 @@ namespace Seltedex.SmartDevice
         {
             try
             {
-                using (DBAccess.DeviceResultDB resultDB = new DBAccess.DeviceResultDB(SavePathValue, "", false, false))
+                using (DBAccess.DeviceResultDB resultDB = new DBAccess.DeviceResultDB(ResultSavePathValue, "", false, false))
                 {
-                   resultDB.QueryPlateResult(plateNo, recorderType,roadNo, peccancy, cardType, mark, from, end);
+                   return resultDB.QueryPlateResult(plateNo, recorderType,roadNo, peccancy, cardType, mark, from, end);
                 }
             } 
             catch (Exception ex)

@@ -1,0 +1,9 @@
+/*
+ * One entry of a device's log list (SeltedexDevice.DeviceLogs).
+ */
+namespace Seltedex.ProtocolTool
+{
+    public class SysLog
+    {
+    }
+}
