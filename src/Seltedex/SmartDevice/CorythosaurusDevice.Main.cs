@@ -96,14 +96,15 @@ namespace Seltedex.SmartDevice
         }
 
         /// <summary>
-        /// The Disconnect command run at once; then the command thread is waited for.
+        /// The Disconnect command run at once; then the command thread is waited for. A camera
+        /// without a handle counts as disconnected.
         /// </summary>
         public override ResultInfo DisconnectDevice(string reason)
         {
             ResultInfo res = RunCommand(CMD_DISCONNECT, reason, null, null);
             StopWorkerThread(true);
             Connected = false;
-            return res;
+            return new ResultInfo(m_DeviceHandle == IntPtr.Zero, res.Message);
         }
 
         public override ResultInfo Login(string name, string pwd)
@@ -306,8 +307,8 @@ namespace Seltedex.SmartDevice
         public override XmlDocument ConvertParameterToXML()
         {
             XmlDocument doc = new XmlDocument();
-            XmlElement root = doc.CreateElement("HvParam");
-            XmlElement setting = doc.CreateElement("HvSetting");
+            XmlElement root = doc.CreateElement("ParamDoc");
+            XmlElement setting = doc.CreateElement("Param");
             doc.AppendChild(root);
             root.AppendChild(setting);
             foreach (ParameterSection section in ParameterGroups.Where(r => r.ParentSectionID == 0))
@@ -445,7 +446,7 @@ namespace Seltedex.SmartDevice
                 row.DeviceResultID = 0;
                 row.DeviceID = ID.Value;
                 row.AddDate = time;
-                row.CardID = result.dwCarID;
+                row.CardID = result.CardNo;
                 row.ResultType = resultType;
                 row.PlateName = result.pcPlateNo;
                 row.Attach = result.pcAppendInfo;
