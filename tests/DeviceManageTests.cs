@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Seltedex.DeviceSDK;
 using Seltedex.SmartDevice;
 using Xunit;
@@ -193,6 +194,16 @@ namespace Suite.Tests
             Assert.False(device.Connected);
             Assert.Equal(DeviceStatus.断开, device.Status);
             Assert.True(device.IsManualStoped);
+
+            // A camera found at this address with another MAC is an IP conflict: a message box, no connection.
+            device.MAC = "02-00-00-00-00-99";
+            int from = m.Events.Count;
+            m.Manage.ExcuteCommand(new DeviceCommand { CommandKey = DeviceManage.CMD_CONNECTDEVICE, Parameters = device });
+            Assert.True(Managed.Until(() => Application.OpenForms.Count > 0));
+            Form box = Application.OpenForms[0];
+            box.Invoke((Action)box.Close);
+            Assert.False(device.Connected);
+            Assert.DoesNotContain(m.Events.Skip(from), e => e.Item1.CommandKey == DeviceManage.CMD_CONNECTDEVICE_ED);
         }
 
         [Fact]
