@@ -883,12 +883,12 @@ namespace PlateResultFile
         #region 保存平台信息
 
         /// <summary>
-        /// The folder hour is updated only when the hour of dt differs from the stored one. So a
-        /// record a whole day later at the same hour still goes into the older folder.
+        /// The folder hour is updated only when dt falls in another hour, of any day, than the
+        /// stored one.
         /// </summary>
         public bool SaveTrafficInfo(DateTime dt,string filename, string pString)
         {
-            if(m_prestrTime == DateTime.MinValue || m_prestrTime.Hour!=dt.Hour)
+            if(m_prestrTime == DateTime.MinValue || m_prestrTime.ToString("yyyyMMddHH")!=dt.ToString("yyyyMMddHH"))
             {
                 m_prestrTime = dt;
             }
