@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Seltedex.CommThemes.Validation;
+using Seltedex.DeviceSDK;
+using Seltedex.SmartDevice;
 using TestWinform;
 using Xunit;
 
@@ -11,11 +15,14 @@ namespace Suite.Tests
 {
     public class TestWinformTests
     {
-        /// <summary>Runs act; every message box shown meanwhile is recorded and closed.</summary>
-        static List<string> Boxes(Action act)
+        /// <summary>
+        /// Runs act; every message box shown meanwhile is recorded and closed, and the first
+        /// Form_ModifyIP shown is handed to dialog.
+        /// </summary>
+        static List<string> Boxes(Action act, Action<Form_ModifyIP> dialog = null)
         {
             var seen = new List<string>();
-            using (var t = new Timer { Interval = 30 })
+            using (var t = new System.Windows.Forms.Timer { Interval = 30 })
             {
                 t.Tick += (s, e) =>
                 {
@@ -23,6 +30,13 @@ namespace Suite.Tests
                     {
                         seen.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                         f.Close();
+                    }
+                    Form_ModifyIP modify = Application.OpenForms.OfType<Form_ModifyIP>().FirstOrDefault(f => f.Visible);
+                    if (modify != null && dialog != null)
+                    {
+                        Action<Form_ModifyIP> d = dialog;
+                        dialog = null;
+                        d(modify);
                     }
                 };
                 t.Start();
@@ -43,16 +57,101 @@ namespace Suite.Tests
             }
         }
 
+        static void Fill(Form_ModifyIP f, string ip, string mask, string gate)
+        {
+            Type(f, "IP", ip);
+            Type(f, "Mask", mask);
+            Type(f, "Gate", gate);
+            ((Button)f.Controls.Find("button1", true)[0]).PerformClick();
+        }
+
         static List<string> ModifyIP(Form_ModifyIP f, string ip, string mask, string gate)
         {
             f.Show();
-            return Boxes(() =>
+            return Boxes(() => Fill(f, ip, mask, gate));
+        }
+
+        static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        static void Click(Control parent, string text)
+        {
+            All(parent).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        static void Until(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!condition() && DateTime.Now < end)
             {
-                Type(f, "IP", ip);
-                Type(f, "Mask", mask);
-                Type(f, "Gate", gate);
-                ((Button)f.Controls.Find("button1", true)[0]).PerformClick();
-            });
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.True(condition());
+        }
+
+        /// <summary>
+        /// The window over the test's DeviceManage.db (put back afterwards) with its data in a
+        /// temporary folder: search, select both stand-in cameras, change their IPs through
+        /// Form_ModifyIP, then close (CMD_EXITAPP). Each camera gets the start address plus its
+        /// place in the selection, with the dialog's mask and gateway.
+        /// </summary>
+        [Fact]
+        public void MainWindowChangesTheSelectedCamerasIPs()
+        {
+            string db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceManage.db");
+            string dir = Path.Combine(Path.GetTempPath(), "TestWinformTests" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.Copy(db, Path.Combine(dir, "template.db"));
+            try
+            {
+                using (Form_Main form = new Form_Main())
+                {
+                    form.Show();
+                    DeviceManage manage = (DeviceManage)typeof(Form_Main).GetField("manage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    manage.AllDevicePath = Path.Combine(dir, "data");
+                    ListView list = All(form).OfType<ListView>().First();
+                    Click(form, "搜索");
+                    Until(() => list.Items.Count == 2);
+                    foreach (ListViewItem item in list.Items)
+                        item.Selected = true;
+                    string[] macs = list.Items.Cast<ListViewItem>().Select(i => ((SeltedexDevice)i.Tag).MAC).ToArray();
+
+                    Assert.Empty(Boxes(() => Click(form, "修改IP"), f => Fill(f, "127.0.0.31", "255.255.255.0", "127.0.0.1")));
+                    Assert.Equal(new[] { "127.0.0.31", "127.0.0.32" }, macs.Select(mac => manage.Devices.First(d => d.MAC == mac).IP));
+                    Assert.Equal(new[] { "127.0.0.31", "127.0.0.32" }, macs.Select(mac => ISDKDevice.SearchDeviceEx().First(c => c.MACAddr == mac).IPAddr));
+                    form.Close();
+                }
+            }
+            finally
+            {
+                // DeviceManage.Dispose drops its static message lock, which a later manager needs.
+                typeof(DeviceManage).GetField("msgLock", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new object());
+                foreach (DeviceInfo camera in ISDKDevice.SearchDeviceEx())
+                {
+                    IntPtr handle = ISDKDevice.OpenEx(camera.IPAddr);
+                    ISDKDevice.RestoreFactoryParam(handle);
+                    ISDKDevice.CloseEx(handle);
+                }
+                File.Copy(Path.Combine(dir, "template.db"), db, true);
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void LiveViewPlaysIntoAWindowThroughDeviceManage()
+        {
+            DeviceManage manage = new DeviceManage { CurrentDevice = new CorythosaurusDevice("127.0.0.11", 0, false) };
+            using (Panel panel = new Panel())
+            {
+                Assert.True(manage.PlayVideo(panel.Handle));
+                manage.CloseVideo();
+                Assert.Null(manage.Player);
+                Assert.Equal("参数异常,视频库初始化失败.", Assert.Throws<Exception>(() => manage.PlayVideo(IntPtr.Zero)).Message);
+                Assert.Null(manage.Player);
+            }
         }
 
         [Fact]

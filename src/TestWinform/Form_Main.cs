@@ -86,7 +86,7 @@ namespace TestWinform
             AddButton(onlineTools, "添加", OnAdd);
             online.Controls.Add(listOnline);
             online.Controls.Add(onlineTools);
-            Panel left = new Panel { Dock = DockStyle.Left, Width = 560 };
+            Panel left = new Panel { Dock = DockStyle.Left, Width = 680 };
             left.Controls.Add(listDevices);
             left.Controls.Add(online);
             listDevices.SelectedIndexChanged += OnDeviceSelected;
@@ -641,7 +641,7 @@ namespace TestWinform
         {
             ListView list = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, HideSelection = false };
             foreach (string column in columns)
-                list.Columns.Add(column, 90);
+                list.Columns.Add(column, 110);
             return list;
         }
 
