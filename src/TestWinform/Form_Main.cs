@@ -27,7 +27,7 @@ namespace TestWinform
 
         private DeviceManage manage;
         private SeltedexDevice shown;
-        private int shownSections = -1;
+        private ParameterSection shownFirst;
         private bool exiting;
         private readonly HashSet<DeviceCommand> waiting = new HashSet<DeviceCommand>();
         private readonly BmpResult mjpegBmp = new BmpResult("MJPEG");
@@ -205,7 +205,7 @@ namespace TestWinform
         /// <summary>
         /// Queues a command; with wait, Wait shows the busy dialog until its event arrives.
         /// </summary>
-        private DeviceCommand Send(string key, object parameters, string success, string fail, bool wait = false)
+        private void Send(string key, object parameters, string success, string fail, bool wait = false)
         {
             DeviceCommand cmd = new DeviceCommand { CommandKey = key, Parameters = parameters, SuccessMessage = success, FailMessage = fail };
             if (wait)
@@ -213,7 +213,6 @@ namespace TestWinform
             ResultInfo res = manage.ExcuteCommand(cmd);
             if (!res.Success)
                 lock (waiting) waiting.Remove(cmd);
-            return cmd;
         }
 
         private void Wait(string message, int? timeoutSeconds = null)
@@ -227,8 +226,7 @@ namespace TestWinform
 
         private void SendEach(string key, string name, Func<SeltedexDevice, object> parameters, int? timeoutSeconds = null)
         {
-            List<SeltedexDevice> devices = Selected;
-            foreach (SeltedexDevice d in devices)
+            foreach (SeltedexDevice d in Selected)
                 Send(key, parameters(d), string.Format("【{0}】{1}完成。", d.IP, name), string.Format("【{0}】{1}失败!", d.IP, name), true);
             Wait(string.Format("正在{0}...", name), timeoutSeconds);
         }
@@ -409,7 +407,7 @@ namespace TestWinform
             if (shown != null && !devices.Contains(shown))
                 Follow(null);
             // The tree is built anew when the camera's parameters have been (re)loaded.
-            if (shown != null && shown.Sections.Count != shownSections)
+            if (shown != null && shown.Sections.ToArray().FirstOrDefault() != shownFirst)
                 ShowSections();
             foreach (DataGridViewRow row in gridKeys.Rows)
                 if (!row.Cells[1].IsInEditMode && row.Tag != null)
@@ -475,7 +473,7 @@ namespace TestWinform
             treeSections.Nodes.Clear();
             gridKeys.Rows.Clear();
             ParameterSection[] sections = shown == null ? new ParameterSection[0] : shown.Sections.ToArray();
-            shownSections = sections.Length;
+            shownFirst = sections.FirstOrDefault();
             foreach (ParameterSection s in sections.Where(s => s.ParentSectionID == 0))
                 treeSections.Nodes.Add(SectionNode(s));
         }
