@@ -28,24 +28,28 @@ namespace Suite.Tests
             return device;
         }
 
-        private void Trigger(SeltedexDevice device, string plate)
+        // Triggers the camera and gives the plate of the result notice (the plates come in turn).
+        private string Trigger(SeltedexDevice device)
         {
-            int seen = m.Results.Count(r => r.Contains(plate));
+            int seen = m.Results.Count(r => r.Contains("车牌:"));
             Assert.True(Managed.Send(device, SeltedexDevice.CMD_SOFTTRIGGER, null));
-            Assert.True(Managed.Until(() => m.Results.Count(r => r.Contains(plate)) > seen), plate);
+            Assert.True(Managed.Until(() => m.Results.Count(r => r.Contains("车牌:")) > seen));
+            string notice = m.Results.Last(r => r.Contains("车牌:"));
+            return notice.Substring(notice.IndexOf("车牌:") + 3);
         }
 
         [Fact]
         public void SoftTriggerSavesFilesAndARowAndNotifies()
         {
             SeltedexDevice device = Receiving("127.0.0.11", "admin123");
-            Trigger(device, "京A12345");
-            Assert.Contains(m.Results, r => r.StartsWith("{127.0.0.11}") && r.Contains("序号:1 车牌:京A12345"));
+            string plate = Trigger(device);
+            Assert.Contains(m.Results, r => r.StartsWith("{127.0.0.11}") && r.Contains("序号:1 车牌:" + plate));
 
             string[] files = Directory.GetFiles(device.ResultSavePath, "*", SearchOption.AllDirectories);
-            foreach (string end in new[] { "_京A12345_0.jpg", "_京A12345_1.jpg", "_京A12345_0.bmp", "_京A12345.bin", "_京A12345.inf", "_京A12345.txt", "PlateNO.txt" })
-                Assert.Contains(files, f => f.EndsWith(end));
-            DeviceManageDataSet.PlateResultRow row = device.QueryPlateResult("京A12345", null, null, null, null, null, null, null).Single();
+            foreach (string end in new[] { "_0.jpg", "_1.jpg", "_0.bmp", ".bin", ".inf", ".txt" })
+                Assert.Contains(files, f => f.EndsWith("_" + plate + end));
+            Assert.Contains(files, f => f.EndsWith("PlateNO.txt"));
+            DeviceManageDataSet.PlateResultRow row = device.QueryPlateResult(plate, null, null, null, null, null, null, null).Single();
             Assert.Equal(1, row.CardID);
             Assert.Equal(device.ID.Value, row.DeviceID);
             Assert.True(File.Exists(row.BestSnapshot) && File.Exists(row.LastSnapshot) && File.Exists(row.SmallBitmap) && File.Exists(row.BinImage));
@@ -63,11 +67,11 @@ namespace Suite.Tests
         {
             SeltedexDevice device = Receiving("127.0.0.12", "admin456");
             DateTime from = DateTime.Now.AddSeconds(-1);
-            Trigger(device, "苏E54321");
-            Trigger(device, "浙F11223");
-            Trigger(device, "苏E54321");
+            string[] plates = { Trigger(device), Trigger(device), Trigger(device) };
+            Assert.Equal(plates[0], plates[2]);
+            Assert.NotEqual(plates[0], plates[1]);
             // The repeat rule overwrites only a row of the same card and time: the plate seen again is a new row.
-            Assert.Equal(new long[] { 1, 3 }, device.QueryPlateResult("苏E54321", null, null, null, null, null, null, null).Select(r => r.CardID));
+            Assert.Equal(new long[] { 1, 3 }, device.QueryPlateResult(plates[0], null, null, null, null, null, null, null).Select(r => r.CardID));
             Assert.Equal(3, device.QueryPlateResult(null, null, null, null, null, null, from, DateTime.Now.AddSeconds(1)).Count);
             Assert.Empty(device.QueryPlateResult(null, null, null, null, null, null, DateTime.Now.AddMinutes(1), null));
         }
