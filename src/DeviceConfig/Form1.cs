@@ -98,7 +98,7 @@ namespace DeviceConfig
 
                         case 0x8004: // device removed
                             // A zero LParam carries no header, so it is not read.
-                            if (m.LParam.ToInt32() != 0)
+                            if (m.LParam != IntPtr.Zero)
                             {
                                 NotificationHeader = (DEV_BROADCAST_HDR)Marshal.PtrToStructure(m.LParam, typeof(DEV_BROADCAST_HDR));
                                 // Removals of type-3 devices are ignored unless a Delete started
@@ -114,7 +114,7 @@ namespace DeviceConfig
                            break;
 
                         case 0x8000: // device arrived
-                            if (m.LParam.ToInt32() != 0)
+                            if (m.LParam != IntPtr.Zero)
                             {
                                 NotificationHeader = (DEV_BROADCAST_HDR)Marshal.PtrToStructure(m.LParam, typeof(DEV_BROADCAST_HDR));
                                 if (NotificationHeader.dbch_DeviceType == 3)
@@ -183,7 +183,7 @@ namespace DeviceConfig
             hwh.CutLooseHardwareNotifications(Handle);
 
             // get application folde and construct path to driver
-            BasePath = Directory.GetCurrentDirectory() + @"\Driver";
+            BasePath = Path.Combine(Directory.GetCurrentDirectory(), "Driver");
             // prepare process information for devcon console utility
             Process P = new Process();
             P.StartInfo.FileName = "devcon.exe";
@@ -237,7 +237,7 @@ namespace DeviceConfig
                 hwh.CutLooseHardwareNotifications(Handle);
 
                 // get application folde and construct path to driver
-                string BasePath = Directory.GetCurrentDirectory() + @"\Driver";
+                string BasePath = Path.Combine(Directory.GetCurrentDirectory(), "Driver");
                 // prepare process information for devcon console utility
                 Process P = new Process();
                 P.StartInfo.FileName = "devcon.exe";
@@ -278,7 +278,7 @@ namespace DeviceConfig
                 IPAddress addr;
                 // check if there are exactly 4 parts
                 if ((IP.Split('.').Length - 1 != 3) || (IPAddress.TryParse(IP, out addr) == false))
-                    dataGridView1.RefreshEdit();
+                    e.Cancel = dataGridView1.RefreshEdit();
             }
             else if (e.ColumnIndex == 2)  // Value is IP port
             {
@@ -286,7 +286,7 @@ namespace DeviceConfig
                 // SafeConvert returns 0 for non-numeric text, so "abc" and "7999" are both
                 // rejected.
                 if ((port < 8000) || (port > 65535))
-                    dataGridView1.RefreshEdit();
+                    e.Cancel = dataGridView1.RefreshEdit();
             }
             else if (e.ColumnIndex == 3)   // Value is COM port name
             {
@@ -296,7 +296,7 @@ namespace DeviceConfig
                 if ((portName.Length < 4) || (portName.Length > 6) || (portName.Substring(0, 3).ToLower() != "com") ||
                     (SafeConvert(portName.Substring(3, portName.Length - 3), 10) == 0) ||
                     (SafeConvert(portName.Substring(3, portName.Length - 3), 10) > 255))
-                    dataGridView1.RefreshEdit();
+                    e.Cancel = dataGridView1.RefreshEdit();
             }
         }
 
