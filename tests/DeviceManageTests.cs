@@ -207,11 +207,18 @@ namespace Suite.Tests
         }
 
         [Fact]
-        public void IpChangedByMacIsKept()
+        public void IpChangedByMacIsKeptAndTheCameraReconnects()
         {
             SeltedexDevice device = m.Device("127.0.0.12");
             Assert.True(m.Run(DeviceManage.CMD_EDITIPBYMAC, new[] { device.MAC, "127.0.0.22", "255.0.0.0", "127.0.0.1" }).Item2);
             Assert.Equal("127.0.0.22", device.IP);
+            // Not stopped by hand, the camera is reconnected at its new address by the next
+            // auto-connect pass, which adding cameras brings forward.
+            m.Manage.Password = "admin456";
+            int from = m.Events.Count;
+            m.Run(DeviceManage.CMD_ADDDEVICE, new DeviceInfo[0]);
+            Assert.True(m.Wait(e => e.Item1.CommandKey == DeviceManage.CMD_CONNECTDEVICE_ED && e.Item1.Parameters == device, from).Item2);
+            Assert.True(device.Connected);
             m.Run(DeviceManage.CMD_SEARCHDEVICE, null);
             Assert.Contains(m.Manage.OnlineDevices, d => d.IPAddr == "127.0.0.22");
             Assert.Equal(2, m.Manage.Devices.Count);
