@@ -268,7 +268,10 @@ namespace Suite.Tests
         {
             SeltedexDevice device = m.Connected("127.0.0.11");
             device.Keys.First(k => k.Path == "CamApp//Gain").Value = "200";
+            device.Keys.First(k => k.Path == "System//TcpipCfg//CommIPAddr").Value = "127.0.0.21";
             Assert.True(m.Run(DeviceManage.CMD_SAVEPARAMETER, new[] { device.MAC }).Item2);
+            // A plain save does not move the camera, so the device keeps its address.
+            Assert.Equal("127.0.0.11", device.IP);
             Assert.True(Managed.Until(() => device.DownLoadDeviceXML().Contains("<KEY name=\"Gain\"><VALUE type=\"INT\">200<")));
 
             string folder = Path.Combine(m.Dir, "ini");

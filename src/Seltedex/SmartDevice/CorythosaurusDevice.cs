@@ -746,7 +746,7 @@ namespace Seltedex.SmartDevice
 
                         //以下代码是修改ip
 
-                        this.IP = this.Parameters.First(r => r.Path == "System//TcpipCfg//CommIPAddr").Value;
+                        string strIP = this.Parameters.First(r => r.Path == "System//TcpipCfg//CommIPAddr").Value;
                         string strMask = this.Parameters.First(r => r.Path == "System//TcpipCfg//CommMask").Value;
                         string strGateway = this.Parameters.First(r => r.Path == "System//TcpipCfg//CommGateway").Value;
 
@@ -767,10 +767,13 @@ namespace Seltedex.SmartDevice
                         // the address fields were edited.
                         if ((int)dcCommand.Parameters == 1 && blChanged)
                         {
-                            success = ISDKDevice.SetIPInfo(m_DeviceHandle, this.IP, strMask, strGateway, "0.0.0.0");
-                            // If the address change is refused, all three network fields go back
-                            // to their old values. success stays false, and the messages and the
-                            // command key are still rewritten below.
+                            success = ISDKDevice.SetIPInfo(m_DeviceHandle, strIP, strMask, strGateway, "0.0.0.0");
+                            // The device takes the new address once the camera has it. If the
+                            // change is refused, all three network fields go back to their old
+                            // values. success stays false, and the messages and the command key
+                            // are still rewritten below.
+                            if (success)
+                                this.IP = strIP;
                             if (!success)
                             {
                                 this.Parameters.First(r => r.Path == "System//TcpipCfg//CommIPAddr").UndoToOld();
