@@ -450,6 +450,9 @@ namespace Seltedex.SmartDevice
                 row.ResultType = resultType;
                 row.PlateName = result.pcPlateNo;
                 row.Attach = result.pcAppendInfo;
+                // The info files go first: SavePlateInfo is what moves to a new folder when the
+                // interval ends, so the images of this record follow it there.
+                PlateDataFile.SavePlateInfo(result.CardNo, result.pcPlateNo, result.pcAppendInfo, time, "", 0, IP, DeviceName, "", resultType, "", isHistory);
                 // The big images come in the order of BIGIMAGEKIND, each with a file and a time column.
                 ResultImage[] bigImages = { result.pBestSnapshot, result.pLastSnapshot, result.pBeginCapture, result.pBestCapture, result.pLastCapture };
                 string[] bigColumns = { "BestSnapshot", "LastSnapshot", "BeginCapture", "BestCapture", "LastCapture" };
@@ -470,7 +473,6 @@ namespace Seltedex.SmartDevice
                     row.BinImage = PlateDataFile.SaveBinImage(result.CardNo, result.pPlateBin.pbData, (int)result.pPlateBin.dwDataLen, time, "", result.pcPlateNo, 0, IP, DeviceName, "", "", isHistory);
                     row.BinImageTime = WindowsApi.ConvertLongToDateTime((long)result.pPlateBin.dw64TimeMS);
                 }
-                PlateDataFile.SavePlateInfo(result.CardNo, result.pcPlateNo, result.pcAppendInfo, time, "", 0, IP, DeviceName, "", resultType, "", isHistory);
                 table.AddPlateResultRow(row);
                 if (WriteRecordToMDB && m_PlateDB != null)
                 {
