@@ -94,12 +94,11 @@ namespace Suite.Tests
 
         /// <summary>
         /// The window over the test's DeviceManage.db (put back afterwards) with its data in a
-        /// temporary folder: search, select both stand-in cameras, change their IPs through
-        /// Form_ModifyIP, then close (CMD_EXITAPP). Each camera gets the start address plus its
-        /// place in the selection, with the dialog's mask and gateway.
+        /// temporary folder, after a search has listed both stand-in cameras; closed afterwards
+        /// (CMD_EXITAPP), and the cameras put back to their factory state. With a login the
+        /// cameras that take it connect by themselves after the search.
         /// </summary>
-        [Fact]
-        public void MainWindowChangesTheSelectedCamerasIPs()
+        static void MainWindow(Action<Form_Main, DeviceManage, ListView> act, string user = "", string password = "")
         {
             string db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceManage.db");
             string dir = Path.Combine(Path.GetTempPath(), "TestWinformTests" + Guid.NewGuid().ToString("N"));
@@ -113,15 +112,11 @@ namespace Suite.Tests
                     DeviceManage manage = (DeviceManage)typeof(Form_Main).GetField("manage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                     manage.AllDevicePath = Path.Combine(dir, "data");
                     ListView list = All(form).OfType<ListView>().First();
+                    Field<TextBox>(form, "textUser").Text = user;
+                    Field<TextBox>(form, "textPassword").Text = password;
                     Click(form, "搜索");
                     Until(() => list.Items.Count == 2);
-                    foreach (ListViewItem item in list.Items)
-                        item.Selected = true;
-                    string[] macs = list.Items.Cast<ListViewItem>().Select(i => ((SeltedexDevice)i.Tag).MAC).ToArray();
-
-                    Assert.Empty(Boxes(() => Click(form, "修改IP"), f => Fill(f, "127.0.0.31", "255.255.255.0", "127.0.0.1")));
-                    Assert.Equal(new[] { "127.0.0.31", "127.0.0.32" }, macs.Select(mac => manage.Devices.First(d => d.MAC == mac).IP));
-                    Assert.Equal(new[] { "127.0.0.31", "127.0.0.32" }, macs.Select(mac => ISDKDevice.SearchDeviceEx().First(c => c.MACAddr == mac).IPAddr));
+                    act(form, manage, list);
                     form.Close();
                 }
             }
@@ -138,6 +133,117 @@ namespace Suite.Tests
                 File.Copy(Path.Combine(dir, "template.db"), db, true);
                 Directory.Delete(dir, true);
             }
+        }
+
+        /// <summary>
+        /// Search, select both stand-in cameras and change their IPs through Form_ModifyIP. Each
+        /// camera gets the start address plus its place in the selection, with the dialog's mask
+        /// and gateway.
+        /// </summary>
+        [Fact]
+        public void MainWindowChangesTheSelectedCamerasIPs()
+        {
+            MainWindow((form, manage, list) =>
+            {
+                foreach (ListViewItem item in list.Items)
+                    item.Selected = true;
+                string[] macs = list.Items.Cast<ListViewItem>().Select(i => ((SeltedexDevice)i.Tag).MAC).ToArray();
+
+                Assert.Empty(Boxes(() => Click(form, "修改IP"), f => Fill(f, "127.0.0.31", "255.255.255.0", "127.0.0.1")));
+                Assert.Equal(new[] { "127.0.0.31", "127.0.0.32" }, macs.Select(mac => manage.Devices.First(d => d.MAC == mac).IP));
+                Assert.Equal(new[] { "127.0.0.31", "127.0.0.32" }, macs.Select(mac => ISDKDevice.SearchDeviceEx().First(c => c.MACAddr == mac).IPAddr));
+            });
+        }
+
+        static T Field<T>(Form_Main form, string name)
+        {
+            return (T)typeof(Form_Main).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        /// <summary>Connects 127.0.0.11 (admin/admin123 given to MainWindow) as the current camera.</summary>
+        static void Connect(Form_Main form, ListView list)
+        {
+            list.Items.Cast<ListViewItem>().First(i => ((SeltedexDevice)i.Tag).IP == "127.0.0.11").Selected = true;
+            Click(form, "连接");
+            Until(() => Field<TextBox>(form, "textLog").Text.Contains("【127.0.0.11】连接设备连接完成.") && Field<TreeView>(form, "treeSections").Nodes.Count > 0);
+        }
+
+        /// <summary>The camera's value read through a handle of the test's own.</summary>
+        static T Camera<T>(Func<IntPtr, T> read)
+        {
+            IntPtr handle = ISDKDevice.OpenEx("127.0.0.11");
+            try
+            {
+                return read(handle);
+            }
+            finally
+            {
+                ISDKDevice.CloseEx(handle);
+            }
+        }
+
+        /// <summary>Types a value into the parameter grid's row of the key at path, as a user would.</summary>
+        static void Edit(Form_Main form, string section, string path, string value)
+        {
+            TreeView tree = Field<TreeView>(form, "treeSections");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Text == section);
+            DataGridView grid = Field<DataGridView>(form, "gridKeys");
+            grid.Focus();
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => ((ParameterKey)r.Tag).Path == path).Cells[1];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = value;
+            grid.EndEdit();
+        }
+
+        /// <summary>
+        /// A key of a single-key command goes alone (LightBaseLine); a key of a group command goes
+        /// with its group (ManualRGB: R, G, B); a key of no command stays in memory, with no
+        /// failure, until 保存参数.
+        /// </summary>
+        [Fact]
+        public void MainWindowSendsEditedKeysWithTheirCameraCommands()
+        {
+            MainWindow((form, manage, list) =>
+            {
+                Connect(form, list);
+                Edit(form, "相机", "CamApp//AGCTh", "150");
+                Until(() => Camera(h => ISDKDevice.GetCameraBasicInfo(h).Value.nAGCLightBaseLine) == 150);
+                TextBox log = Field<TextBox>(form, "textLog");
+                Edit(form, "相机", "CamApp//GainG", "200");
+                Until(() => Camera(h => ISDKDevice.GetCameraState(h).Value.nGainG) == 200 && log.Text.Contains("G增益设置为200完成"));
+                Assert.Equal(new[] { 128, 128 }, Camera(h => new[] { ISDKDevice.GetCameraState(h).Value.nGainR, ISDKDevice.GetCameraState(h).Value.nGainB }));
+                int seen = log.Text.Length;
+                Edit(form, "相机", "CamApp//CaptureEdge", "1");
+                Thread.Sleep(1000);
+                Application.DoEvents();
+                int edge = -1;
+                Assert.Equal(0, Camera(h => { ISDKDevice.GetTGIO(h, ref edge); return edge; }));
+                Assert.DoesNotContain("触发沿", log.Text.Substring(seen));
+            }, "admin", "admin123");
+        }
+
+        /// <summary>
+        /// A user added through the window can log in; a password change with a wrong old
+        /// password is refused and the old password stays.
+        /// </summary>
+        [Fact]
+        public void MainWindowAddsUsersAndRefusesAWrongOldPassword()
+        {
+            MainWindow((form, manage, list) =>
+            {
+                Connect(form, list);
+                Field<TextBox>(form, "textMember").Text = "tester";
+                Field<TextBox>(form, "textMemberPassword").Text = "pw1";
+                Click(form, "添加用户");
+                Until(() => Camera(h => ISDKDevice.CheckLogin(h, "tester", "pw1")));
+
+                Field<TextBox>(form, "textMember").Text = "admin";
+                Field<TextBox>(form, "textMemberPassword").Text = "wrong";
+                Field<TextBox>(form, "textMemberNewPassword").Text = "newpw";
+                Click(form, "修改密码");
+                Until(() => Field<TextBox>(form, "textLog").Text.Contains("【127.0.0.11】修改密码失败!"));
+                Assert.True(Camera(h => ISDKDevice.CheckLogin(h, "admin", "admin123")));
+            }, "admin", "admin123");
         }
 
         [Fact]

@@ -3,8 +3,10 @@
  * managed cameras; on closing it sends CMD_EXITAPP and waits for its event. Each DeviceManage
  * command has a button that sends it for the selected cameras with the parameters its handler
  * reads; long ones wait under the busy dialog until their events arrive. The current camera's
- * parameter tree is edited in place, its live video plays in a panel, its MJPEG frames and last
- * plate image are shown through BmpResult, and its stored plate results are queried into a grid.
+ * parameter tree is edited in place (each edit goes out with the camera's command for that key),
+ * its users, clock, name and self-test have controls above it, its live video plays in a panel,
+ * its MJPEG frames and last plate image are shown through BmpResult, and its stored plate results
+ * are queried into a grid.
  * DeviceManage reports on pool and SDK threads, so everything shown is marshalled to this thread.
  */
 using System;
@@ -24,6 +26,74 @@ namespace TestWinform
     {
         // The camera address the device code gives a camera after a factory reset.
         private const string FactoryIP = "100.100.100.101";
+
+        /// <summary>
+        /// A key's path and the camera command whose case sets that camera value (the one
+        /// CorythosaurusDevice.2.cs reads into the key, where it reads one). A row of more than one path is the group
+        /// of a command whose case reads a ParameterKey[], in the order the case reads it; a key
+        /// in several rows goes with the first. Keys in no row are sent with 保存参数.
+        /// </summary>
+        private static readonly string[][] KeyCommands =
+        {
+            new[] { SeltedexDevice.CMD_ENABLENTP, "System//NTPEnable" },
+            new[] { SeltedexDevice.CMD_NTPSERVERADDR, "System//NTPServer" },
+            new[] { SeltedexDevice.CMD_TIMEZONE, "System//TimeZone" },
+            new[] { SeltedexDevice.CMD_TRACERANK, "System//TraceRank" },
+            new[] { SeltedexDevice.CMD_AGCENABLE, "CamApp//AGCEnable" },
+            new[] { SeltedexDevice.CMD_AGCLIGHTBASELINE, "CamApp//AGCTh" },
+            new[] { SeltedexDevice.CMD_AGCPARAMETER, "CamApp//AGCShutterLOri", "CamApp//AGCShutterHOri", "CamApp//AGCGainLOri", "CamApp//AGCGainHOri" },
+            new[] { SeltedexDevice.CMD_AGCSCENE, "CamApp//AGCScene" },
+            new[] { SeltedexDevice.CMD_MANUALSHUTTER, "CamApp//Shutter" },
+            new[] { SeltedexDevice.CMD_MANUALGAIN, "CamApp//Gain" },
+            new[] { SeltedexDevice.CMD_SETAGCZONE }.Concat(Enumerable.Range(1, 16).Select(i => "CamApp//AGCZone//AGC" + i)).ToArray(),
+            new[] { SeltedexDevice.CMD_AWBENABLE, "CamApp//AWBEnable" },
+            new[] { SeltedexDevice.CMD_MANUALRGB, "CamApp//GainR", "CamApp//GainG", "CamApp//GainB" },
+            new[] { SeltedexDevice.CMD_COLORMATRIXMODE, "CamApp//ImageEnhancementEnable" },
+            new[] { SeltedexDevice.CMD_CONTRAST, "CamApp//Contrast" },
+            new[] { SeltedexDevice.CMD_SATURATION, "CamApp//Saturation" },
+            new[] { SeltedexDevice.CMD_EDGEENALBE, "CamApp//EdgeEnhance" },
+            new[] { SeltedexDevice.CMD_GAMMA, "CamApp//GammaEnable" },
+            new[] { SeltedexDevice.CMD_GAMMASTRENGTH, "CamApp//GammaStrength" },
+            new[] { SeltedexDevice.CMD_BLACKWHITEMODE, "CamApp//GrayImageEnable" },
+            new[] { SeltedexDevice.CMD_COLORGRADATION, "CamApp//ColorGradation" },
+            new[] { SeltedexDevice.CMD_WDRLEVEL, "CamApp//WDRLevel" },
+            new[] { SeltedexDevice.CMD_DENOISEMODE, "CamApp//DeNoiseMode" },
+            new[] { SeltedexDevice.CMD_DENOISELEVEL, "CamApp//DeNoiseLevel" },
+            new[] { SeltedexDevice.CMD_JPEGCOMPRESSRATE, "CamApp//JpegCompressRate" },
+            new[] { SeltedexDevice.CMD_JPEGENABLEAUTORATE, "CamApp//JpegAutoCompressEnable" },
+            new[] { SeltedexDevice.CMD_JPEGCOMPRESSPARAM, "CamApp//JpegCompressRateHigh", "CamApp//JpegCompressRateLow", "CamApp//JpegExpectSize" },
+            new[] { SeltedexDevice.CMD_SETH264BITRATECONTROL, "CamApp//H264BitRateControl" },
+            new[] { SeltedexDevice.CMD_SETH264BITRATE, "CamApp//TargetBitRate" },
+            new[] { SeltedexDevice.CMD_SETATTACHH264BITRATE, "CamApp//TargetBitRateSecond" },
+            new[] { SeltedexDevice.CMD_OSDMJPEGENABLE, "Overlay//JPEG//Enable" },
+            new[] { SeltedexDevice.CMD_OSDMJPEGTIME, "Overlay//JPEG//DateTime" },
+            new[] { SeltedexDevice.CMD_OSDMJPEGPLATE, "Overlay//JPEG//Plate" },
+            new[] { SeltedexDevice.CMD_OSDMJPEGTEXT, "Overlay//JPEG//String" },
+            new[] { SeltedexDevice.CMD_OSDMJPEGFONT, "Overlay//JPEG//Size", "Overlay//JPEG//R", "Overlay//JPEG//G", "Overlay//JPEG//B" },
+            new[] { SeltedexDevice.CMD_OSDMJPEGPOS, "Overlay//JPEG//X", "Overlay//JPEG//Y" },
+            new[] { SeltedexDevice.CMD_OSDH264ENABLE, "Overlay//H264//Enable" },
+            new[] { SeltedexDevice.CMD_OSDH264TIME, "Overlay//H264//DateTime" },
+            new[] { SeltedexDevice.CMD_OSDH264TEXT, "Overlay//H264//String" },
+            new[] { SeltedexDevice.CMD_OSDH264FONT, "Overlay//H264//Size", "Overlay//H264//R", "Overlay//H264//G", "Overlay//H264//B" },
+            new[] { SeltedexDevice.CMD_OSDH264POS, "Overlay//H264//X", "Overlay//H264//Y" },
+            new[] { SeltedexDevice.CMD_OSDATTACHH264ENABLE, "Overlay//H264Second//Enable" },
+            new[] { SeltedexDevice.CMD_OSDATTACHH264TIME, "Overlay//H264Second//DateTime" },
+            new[] { SeltedexDevice.CMD_OSDATTACHH264TEXT, "Overlay//H264Second//String" },
+            new[] { SeltedexDevice.CMD_OSDATTACHH264FONT, "Overlay//H264Second//Size", "Overlay//H264Second//R", "Overlay//H264Second//G", "Overlay//H264Second//B" },
+            new[] { SeltedexDevice.CMD_OSDATTACHH264POS, "Overlay//H264Second//X", "Overlay//H264Second//Y" },
+            new[] { SeltedexDevice.CMD_EXTERNSYNCMODE, "CamApp//SyncPowerMode", "CamApp//SyncPowerDelay" },
+            new[] { SeltedexDevice.CMD_CVBSDISPLAYMODE, "CamApp//CVBSMode" },
+            new[] { SeltedexDevice.CMD_TRIGERIO, "HvDsp//Trigger//TriggerOutNormalStatus", "CamApp//CaptureSynOutputType" },
+            new[] { SeltedexDevice.CMD_LIGHTIO, "CamApp//LEDPolarity", "CamApp//LEDOutputType" },
+            new[] { SeltedexDevice.CMD_LED_PLUSEWIDTH, "CamApp//LEDPluseWidth" },
+            new[] { SeltedexDevice.CMD_SET_CAPTURE_SHUTTER, "CamApp//CaptureShutterEnable", "CamApp//CaptureShutter" },
+            new[] { SeltedexDevice.CMD_SET_CAPTURE_GAIN, "CamApp//CaptureGainEnable", "CamApp//CaptureGain" },
+            new[] { SeltedexDevice.CMD_SET_CAPTURE_SHARPEN, "CamApp//CaptureSharpenEnable", "CamApp//CaptureSharpen" },
+            new[] { SeltedexDevice.CMD_SET_CAPTURE_AUTO, "CamApp//CaptureAutoParam", "CamApp//CaptureShutter", "CamApp//CaptureGain" },
+            new[] { SeltedexDevice.CMD_SET_AWBWORKMODE, "CamApp//AWBWorkMode" },
+            new[] { SeltedexDevice.CMD_SET_H264RESOLUTION, "CamApp//Resolution" },
+            new[] { SeltedexDevice.CMD_SET_AUTOCONTROL_CAMMERAENABLE, "CamApp//AutoControlAll" },
+        };
 
         private DeviceManage manage;
         private SeltedexDevice shown;
@@ -48,6 +118,11 @@ namespace TestWinform
         private readonly TextBox textPath = new TextBox { Width = 400, ReadOnly = true };
         private readonly TextBox textUser = new TextBox { Width = 160 };
         private readonly TextBox textPassword = new TextBox { Width = 160, UseSystemPasswordChar = true };
+        private readonly TextBox textMember = new TextBox { Width = 100 };
+        private readonly TextBox textMemberPassword = new TextBox { Width = 100, UseSystemPasswordChar = true };
+        private readonly TextBox textMemberNewPassword = new TextBox { Width = 100, UseSystemPasswordChar = true };
+        private readonly ComboBox comboMemberLevel = new ComboBox { Width = 80, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly TextBox textName = new TextBox { Width = 120 };
         private readonly CheckBox checkAutoSave = new CheckBox { Text = "自动保存识别结果", AutoSize = true };
         private readonly CheckBox checkLog = new CheckBox { Text = "保存程序日志", AutoSize = true };
         private readonly CheckBox checkMaximize = new CheckBox { Text = "主窗口默认最大化", AutoSize = true };
@@ -94,6 +169,27 @@ namespace TestWinform
             TabPage pageKeys = new TabPage("参数");
             pageKeys.Controls.Add(gridKeys);
             pageKeys.Controls.Add(treeSections);
+            // The current camera's users, clock, name and self-test.
+            FlowLayoutPanel cameraTools = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
+            comboMemberLevel.Items.AddRange(Enum.GetValues(typeof(SECURERANK)).Cast<object>().ToArray());
+            comboMemberLevel.SelectedItem = SECURERANK.用户级;
+            foreach (var field in new[] { Tuple.Create("用户:", textMember), Tuple.Create("密码:", textMemberPassword), Tuple.Create("新密码:", textMemberNewPassword) })
+            {
+                cameraTools.Controls.Add(new Label { Text = field.Item1, AutoSize = true, Anchor = AnchorStyles.Left });
+                cameraTools.Controls.Add(field.Item2);
+            }
+            cameraTools.Controls.Add(new Label { Text = "级别:", AutoSize = true, Anchor = AnchorStyles.Left });
+            cameraTools.Controls.Add(comboMemberLevel);
+            AddButton(cameraTools, "添加用户", (s, e) => SendShown(SeltedexDevice.CMD_ADDMEMBER, NewMember(), "添加用户"));
+            AddButton(cameraTools, "修改密码", (s, e) => SendShown(SeltedexDevice.CMD_EDITMEMBER, NewMember(), "修改密码"));
+            AddButton(cameraTools, "删除用户", (s, e) => SendShown(SeltedexDevice.CMD_DELMEMBER, NewMember(), "删除用户"));
+            cameraTools.Controls.Add(new Label { Text = "名称:", AutoSize = true, Anchor = AnchorStyles.Left });
+            cameraTools.Controls.Add(textName);
+            // DeviceManage puts the camera's address before the SetName result itself.
+            AddButton(cameraTools, "设置名称", (s, e) => SendShown(SeltedexDevice.CMD_SETNAME, textName.Text, "设置名称", false));
+            AddButton(cameraTools, "校时", (s, e) => SendShown(SeltedexDevice.CMD_SETTIME, null, "校时"));
+            AddButton(cameraTools, "自检", (s, e) => SendShown(SeltedexDevice.CMD_AUTOTESTIMAGE, null, "自检"));
+            pageKeys.Controls.Add(cameraTools);
             gridKeys.Columns.Add("Name", "名称");
             gridKeys.Columns.Add("Value", "值");
             gridKeys.Columns.Add("Type", "类型");
@@ -108,7 +204,7 @@ namespace TestWinform
             AddButton(videoTools, "播放视频", OnPlayVideo);
             AddButton(videoTools, "停止视频", (s, e) => manage.CloseVideo());
             AddButton(videoTools, "MJPEG预览", OnMJPEG);
-            AddButton(videoTools, "软触发", OnSoftTrigger);
+            AddButton(videoTools, "软触发", (s, e) => SendShown(SeltedexDevice.CMD_SOFTTRIGGER, null, "软触发"));
             TableLayoutPanel videos = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 2 };
             videos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
             videos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50));
@@ -505,8 +601,9 @@ namespace TestWinform
 
         /// <summary>
         /// The key checks the value first; a refused value shows its error on the row. An
-        /// accepted one is sent under the key's name with the key as parameter, as the camera's
-        /// command switch reads it (on failure the camera puts the old value back).
+        /// accepted one is sent with the command of the key's path in KeyCommands, with the key
+        /// or its group's keys as parameter, as the camera's command switch reads it (on failure
+        /// the camera puts the old values back). A key of no command waits for 保存参数.
         /// </summary>
         private void OnKeyEdited(object sender, DataGridViewCellEventArgs e)
         {
@@ -527,10 +624,13 @@ namespace TestWinform
                 Log(ex.Message);
                 return;
             }
+            string[] command = KeyCommands.FirstOrDefault(r => r.Skip(1).Contains(key.Path));
+            if (command == null)
+                return;
             shown.SendCommand(new DeviceCommand
             {
-                CommandKey = key.Name,
-                Parameters = key,
+                CommandKey = command[0],
+                Parameters = command.Length == 2 ? key : (object)command.Skip(1).Select(p => shown.Keys.FirstOrDefault(k => k.Path == p)).ToArray(),
                 SuccessMessage = string.Format("【{0}】{1}设置为{2}完成。", shown.IP, key, value),
                 FailMessage = string.Format("【{0}】{1}设置失败!", shown.IP, key)
             });
@@ -564,15 +664,37 @@ namespace TestWinform
             });
         }
 
-        private void OnSoftTrigger(object sender, EventArgs e)
+        /// <summary>
+        /// Queues a command of the current camera; its result text is name with 完成 or 失败,
+        /// after the camera's address unless tagIP is false.
+        /// </summary>
+        private void SendShown(string key, object parameters, string name, bool tagIP = true)
         {
-            if (shown != null)
-                shown.SendCommand(new DeviceCommand
-                {
-                    CommandKey = SeltedexDevice.CMD_SOFTTRIGGER,
-                    SuccessMessage = string.Format("【{0}】软触发完成。", shown.IP),
-                    FailMessage = string.Format("【{0}】软触发失败!", shown.IP)
-                });
+            if (shown == null)
+                return;
+            string tag = tagIP ? string.Format("【{0}】", shown.IP) : "";
+            shown.SendCommand(new DeviceCommand
+            {
+                CommandKey = key,
+                Parameters = parameters,
+                SuccessMessage = string.Format("{0}{1}完成。", tag, name),
+                FailMessage = string.Format("{0}{1}失败!", tag, name)
+            });
+        }
+
+        /// <summary>
+        /// The user of the user boxes: AddUser reads name, password and level, EditUser name, old
+        /// and new password, DelUser the name.
+        /// </summary>
+        private Member NewMember()
+        {
+            return new Member
+            {
+                MemberName = textMember.Text.Trim(),
+                Password = textMemberPassword.Text,
+                NewPassword = textMemberNewPassword.Text,
+                MemberLevel = (SECURERANK)comboMemberLevel.SelectedItem
+            };
         }
 
         private void OnQuery(object sender, EventArgs e)

@@ -438,8 +438,9 @@ namespace Seltedex.DeviceSDK
             return Fill<CCameraBasicInfo>(handle, "fAGCEnable=CamApp//AGCEnable,nAGCLightBaseLine=CamApp//AGCTh,nAGCShutterMin=CamApp//AGCShutterLOri,"
                 + "nAGCShutterMax=CamApp//AGCShutterHOri,nAGCGainMin=CamApp//AGCGainLOri,nAGCGainMax=CamApp//AGCGainHOri,fAWBEnable=CamApp//AWBEnable,"
                 + "nManualShutter=CamApp//Shutter,nManualGain=CamApp//Gain,nManualGainR=CamApp//GainR,nManualGainG=CamApp//GainG,nManualGainB=CamApp//GainB,"
-                + "fImageEnhancementEnable=ImageEnhancementEnable,nContrast=Contrast,nSaturation=Saturation,nEdgeEnhance=EdgeEnhance,fGammaEnable=GammaEnable,"
-                + "nGammaStrength=GammaStrength,fGrayImageEnable=GrayImageEnable,nColor=ColorGradation,nWDRLevel=WDRLevel,nDeNoiseMode=DeNoiseMode,nDeNoiseLevel=DeNoiseLevel");
+                + "fImageEnhancementEnable=CamApp//ImageEnhancementEnable,nContrast=CamApp//Contrast,nSaturation=CamApp//Saturation,nEdgeEnhance=CamApp//EdgeEnhance,"
+                + "fGammaEnable=CamApp//GammaEnable,nGammaStrength=CamApp//GammaStrength,fGrayImageEnable=CamApp//GrayImageEnable,nColor=CamApp//ColorGradation,"
+                + "nWDRLevel=CamApp//WDRLevel,nDeNoiseMode=CamApp//DeNoiseMode,nDeNoiseLevel=CamApp//DeNoiseLevel");
         }
 
         public static CCameraState? GetCameraState(IntPtr handle)
@@ -449,7 +450,7 @@ namespace Seltedex.DeviceSDK
 
         public static CVideoState? GetVideoState(IntPtr handle)
         {
-            return Fill<CVideoState>(handle, "nCVBSDisplayMode=CamApp//CVBSMode,nH264BitRateControl=H264BitRateControl,nH264BitRate=CamApp//TargetBitRate,"
+            return Fill<CVideoState>(handle, "nCVBSDisplayMode=CamApp//CVBSMode,nH264BitRateControl=CamApp//H264BitRateControl,nH264BitRate=CamApp//TargetBitRate,"
                 + "nJpegCompressRate=CamApp//JpegCompressRate,fAutoJpegCompressEnable=CamApp//JpegAutoCompressEnable,nJpegFileSize=CamApp//JpegExpectSize,"
                 + "nJpegCompressMaxRate=CamApp//JpegCompressRateHigh,nJpegCompressMinRate=CamApp//JpegCompressRateLow");
         }
@@ -479,27 +480,27 @@ namespace Seltedex.DeviceSDK
         public static bool GetAutoControlCammeraEnable(IntPtr handle, ref int enable) { return Get(handle, "CamApp//AutoControlAll", ref enable); }
         public static bool SetAGCEnable(IntPtr handle, bool enable) { return Set(handle, "CamApp//AGCEnable", enable); }
         public static bool SetAWBEnable(IntPtr handle, bool enable) { return Set(handle, "CamApp//AWBEnable", enable); }
-        public static bool SetImageEnhancementEnable(IntPtr handle, bool enable) { return Set(handle, "ImageEnhancementEnable", enable); }
-        public static bool SetGammaEnable(IntPtr handle, bool enable) { return Set(handle, "GammaEnable", enable); }
-        public static bool SetGrayImageEnable(IntPtr handle, bool enable) { return Set(handle, "GrayImageEnable", enable); }
+        public static bool SetImageEnhancementEnable(IntPtr handle, bool enable) { return Set(handle, "CamApp//ImageEnhancementEnable", enable); }
+        public static bool SetGammaEnable(IntPtr handle, bool enable) { return Set(handle, "CamApp//GammaEnable", enable); }
+        public static bool SetGrayImageEnable(IntPtr handle, bool enable) { return Set(handle, "CamApp//GrayImageEnable", enable); }
         public static bool SetAgcLightBaseLine(IntPtr handle, int value) { return Set(handle, "CamApp//AGCTh", value); }
         public static bool SetAEScene(IntPtr handle, int value) { return Set(handle, "CamApp//AGCScene", value); }
         public static bool SetManualShutter(IntPtr handle, int value) { return Set(handle, "CamApp//Shutter", value); }
         public static bool SetManualGain(IntPtr handle, int value) { return Set(handle, "CamApp//Gain", value); }
-        public static bool SetContrast(IntPtr handle, int value) { return Set(handle, "Contrast", value); }
-        public static bool SetSaturation(IntPtr handle, int value) { return Set(handle, "Saturation", value); }
-        public static bool SetEdgeEnhance(IntPtr handle, int value) { return Set(handle, "EdgeEnhance", value); }
-        public static bool SetGammaStrength(IntPtr handle, int value) { return Set(handle, "GammaStrength", value); }
-        public static bool SetColorGradation(IntPtr handle, int value) { return Set(handle, "ColorGradation", value); }
-        public static bool SetWDRLevel(IntPtr handle, int value) { return Set(handle, "WDRLevel", value); }
-        public static bool SetDeNoiseMode(IntPtr handle, int value) { return Set(handle, "DeNoiseMode", value); }
-        public static bool SetDeNoiseLevel(IntPtr handle, int value) { return Set(handle, "DeNoiseLevel", value); }
+        public static bool SetContrast(IntPtr handle, int value) { return Set(handle, "CamApp//Contrast", value); }
+        public static bool SetSaturation(IntPtr handle, int value) { return Set(handle, "CamApp//Saturation", value); }
+        public static bool SetEdgeEnhance(IntPtr handle, int value) { return Set(handle, "CamApp//EdgeEnhance", value); }
+        public static bool SetGammaStrength(IntPtr handle, int value) { return Set(handle, "CamApp//GammaStrength", value); }
+        public static bool SetColorGradation(IntPtr handle, int value) { return Set(handle, "CamApp//ColorGradation", value); }
+        public static bool SetWDRLevel(IntPtr handle, int value) { return Set(handle, "CamApp//WDRLevel", value); }
+        public static bool SetDeNoiseMode(IntPtr handle, int value) { return Set(handle, "CamApp//DeNoiseMode", value); }
+        public static bool SetDeNoiseLevel(IntPtr handle, int value) { return Set(handle, "CamApp//DeNoiseLevel", value); }
         public static bool SetAWBWorkMode(IntPtr handle, int value) { return Set(handle, "CamApp//AWBWorkMode", value); }
         public static bool SetAutoControlCammeraEnable(IntPtr handle, int value) { return Set(handle, "CamApp//AutoControlAll", value); }
-        public static bool SetCaptureAutoParamEnable(IntPtr handle, int value) { return Set(handle, "CaptureAutoParamEnable", value); }
-        public static bool SetManualCaptureShutter(IntPtr handle, int a, int b) { return Set(handle, "ManualCaptureShutter", a + "," + b); }
-        public static bool SetManualCaptureGain(IntPtr handle, int a, int b) { return Set(handle, "ManualCaptureGain", a + "," + b); }
-        public static bool SetManualCaptureSharpen(IntPtr handle, int a, int b) { return Set(handle, "ManualCaptureSharpen", a + "," + b); }
+        public static bool SetCaptureAutoParamEnable(IntPtr handle, int value) { return Set(handle, "CamApp//CaptureAutoParam", value); }
+        public static bool SetManualCaptureShutter(IntPtr handle, int a, int b) { return Set(handle, "CamApp//CaptureShutterEnable", a, "CamApp//CaptureShutter", b); }
+        public static bool SetManualCaptureGain(IntPtr handle, int a, int b) { return Set(handle, "CamApp//CaptureGainEnable", a, "CamApp//CaptureGain", b); }
+        public static bool SetManualCaptureSharpen(IntPtr handle, int a, int b) { return Set(handle, "CamApp//CaptureSharpenEnable", a, "CamApp//CaptureSharpen", b); }
         public static bool StartCameraTest(IntPtr handle) { return Set(handle, "CameraTest", DateTime.Now); }
 
         /// <summary>Shutter min, shutter max, gain min, gain max.</summary>
@@ -555,8 +556,8 @@ namespace Seltedex.DeviceSDK
             return Get(handle, "CamApp//ALMPolarity", ref polarity) && Get(handle, "CamApp//ALMOutputType", ref outputType);
         }
 
-        public static bool SyncPower(IntPtr handle, int mode, int delay) { return Set(handle, "SyncPowerMode", mode, "SyncPowerDelay", delay); }
-        public static bool SetExpPluseWidth(IntPtr handle, int width) { return Set(handle, "ExpPluseWidth", width); }
+        public static bool SyncPower(IntPtr handle, int mode, int delay) { return Set(handle, "CamApp//SyncPowerMode", mode, "CamApp//SyncPowerDelay", delay); }
+        public static bool SetExpPluseWidth(IntPtr handle, int width) { return Set(handle, "CamApp//LEDPluseWidth", width); }
         public static bool StartCOMCheck(IntPtr handle, int port, bool enable) { return Set(handle, "COMCheck" + port, enable); }
         #endregion
 
@@ -572,7 +573,7 @@ namespace Seltedex.DeviceSDK
 
         public static bool GetH264SecondBitRate(IntPtr handle, ref int rate) { return Get(handle, "CamApp//TargetBitRateSecond", ref rate); }
         public static bool SetH264Resolution(IntPtr handle, int index) { return Set(handle, "CamApp//Resolution", index); }
-        public static bool SetH264BitRateControl(IntPtr handle, int value) { return Set(handle, "H264BitRateControl", value); }
+        public static bool SetH264BitRateControl(IntPtr handle, int value) { return Set(handle, "CamApp//H264BitRateControl", value); }
         public static bool SetH264BitRate(IntPtr handle, int value) { return Set(handle, "CamApp//TargetBitRate", value); }
         public static bool SetH264SecondBitRate(IntPtr handle, int value) { return Set(handle, "CamApp//TargetBitRateSecond", value); }
         public static bool SetJpegCompressRate(IntPtr handle, int value) { return Set(handle, "CamApp//JpegCompressRate", value); }
@@ -606,10 +607,10 @@ namespace Seltedex.DeviceSDK
             return On(handle, c => { c.ClockOffset = t.Ticks - DateTime.Now.Ticks; return true; }, false);
         }
 
-        public static bool SetNTPEnable(IntPtr handle, bool enable) { return Set(handle, "NTPEnable", enable); }
-        public static bool SetNTPServer(IntPtr handle, string server) { return Set(handle, "NTPServer", server); }
-        public static bool SetTimeZone(IntPtr handle, int zone) { return Set(handle, "TimeZone", zone); }
-        public static bool SetTraceRank(IntPtr handle, int rank) { return Set(handle, "TraceRank", rank); }
+        public static bool SetNTPEnable(IntPtr handle, bool enable) { return Set(handle, "System//NTPEnable", enable); }
+        public static bool SetNTPServer(IntPtr handle, string server) { return Set(handle, "System//NTPServer", server); }
+        public static bool SetTimeZone(IntPtr handle, int zone) { return Set(handle, "System//TimeZone", zone); }
+        public static bool SetTraceRank(IntPtr handle, int rank) { return Set(handle, "System//TraceRank", rank); }
 
         public static bool SetCustomizedDevName(IntPtr handle, string name)
         {
