@@ -147,8 +147,7 @@ namespace TestWinform
             AddButton(tools, "下载INI", OnDownloadIni);
             AddButton(tools, "上传INI", OnUploadIni);
             AddButton(tools, "全部关闭", OnCloseAll);
-            tools.Controls.Add(new Label { Text = "白名单/车牌:", AutoSize = true, Anchor = AnchorStyles.Left });
-            tools.Controls.Add(textWhite);
+            AddField(tools, "白名单/车牌:", textWhite);
             AddButton(tools, "上传白名单", OnUploadWhiteList);
             AddButton(tools, "下载白名单", (s, e) => SendWhite(DeviceManage.CMD_DOWNLOADWHITE, "下载白名单", false));
             AddButton(tools, "添加白名单", (s, e) => SendWhite(DeviceManage.CMD_ADDWHITENAMELIST, "添加白名单", true));
@@ -173,18 +172,14 @@ namespace TestWinform
             FlowLayoutPanel cameraTools = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
             comboMemberLevel.Items.AddRange(Enum.GetValues(typeof(SECURERANK)).Cast<object>().ToArray());
             comboMemberLevel.SelectedItem = SECURERANK.用户级;
-            foreach (var field in new[] { Tuple.Create("用户:", textMember), Tuple.Create("密码:", textMemberPassword), Tuple.Create("新密码:", textMemberNewPassword) })
-            {
-                cameraTools.Controls.Add(new Label { Text = field.Item1, AutoSize = true, Anchor = AnchorStyles.Left });
-                cameraTools.Controls.Add(field.Item2);
-            }
-            cameraTools.Controls.Add(new Label { Text = "级别:", AutoSize = true, Anchor = AnchorStyles.Left });
-            cameraTools.Controls.Add(comboMemberLevel);
+            AddField(cameraTools, "用户:", textMember);
+            AddField(cameraTools, "密码:", textMemberPassword);
+            AddField(cameraTools, "新密码:", textMemberNewPassword);
+            AddField(cameraTools, "级别:", comboMemberLevel);
             AddButton(cameraTools, "添加用户", (s, e) => SendShown(SeltedexDevice.CMD_ADDMEMBER, NewMember(), "添加用户"));
             AddButton(cameraTools, "修改密码", (s, e) => SendShown(SeltedexDevice.CMD_EDITMEMBER, NewMember(), "修改密码"));
             AddButton(cameraTools, "删除用户", (s, e) => SendShown(SeltedexDevice.CMD_DELMEMBER, NewMember(), "删除用户"));
-            cameraTools.Controls.Add(new Label { Text = "名称:", AutoSize = true, Anchor = AnchorStyles.Left });
-            cameraTools.Controls.Add(textName);
+            AddField(cameraTools, "名称:", textName);
             // DeviceManage puts the camera's address before the SetName result itself.
             AddButton(cameraTools, "设置名称", (s, e) => SendShown(SeltedexDevice.CMD_SETNAME, textName.Text, "设置名称", false));
             AddButton(cameraTools, "校时", (s, e) => SendShown(SeltedexDevice.CMD_SETTIME, null, "校时"));
@@ -221,8 +216,7 @@ namespace TestWinform
 
             TabPage pageResults = new TabPage("识别结果");
             FlowLayoutPanel resultTools = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
-            resultTools.Controls.Add(new Label { Text = "车牌:", AutoSize = true, Anchor = AnchorStyles.Left });
-            resultTools.Controls.Add(textPlate);
+            AddField(resultTools, "车牌:", textPlate);
             AddButton(resultTools, "查询", OnQuery);
             pageResults.Controls.Add(gridResults);
             pageResults.Controls.Add(resultTools);
@@ -230,14 +224,11 @@ namespace TestWinform
             TabPage pageSettings = new TabPage("设置");
             FlowLayoutPanel settings = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Padding = new Padding(10) };
             FlowLayoutPanel pathRow = new FlowLayoutPanel { AutoSize = true };
-            pathRow.Controls.Add(new Label { Text = "数据目录:", AutoSize = true, Anchor = AnchorStyles.Left });
-            pathRow.Controls.Add(textPath);
+            AddField(pathRow, "数据目录:", textPath);
             AddButton(pathRow, "浏览", OnBrowsePath);
             FlowLayoutPanel loginRow = new FlowLayoutPanel { AutoSize = true };
-            loginRow.Controls.Add(new Label { Text = "用户名:", AutoSize = true, Anchor = AnchorStyles.Left });
-            loginRow.Controls.Add(textUser);
-            loginRow.Controls.Add(new Label { Text = "密码:", AutoSize = true, Anchor = AnchorStyles.Left });
-            loginRow.Controls.Add(textPassword);
+            AddField(loginRow, "用户名:", textUser);
+            AddField(loginRow, "密码:", textPassword);
             settings.Controls.AddRange(new Control[] { pathRow, checkAutoSave, checkLog, checkMaximize, loginRow });
             pageSettings.Controls.Add(settings);
 
@@ -748,6 +739,12 @@ namespace TestWinform
             catch (InvalidOperationException)
             {
             }
+        }
+
+        private static void AddField(Control parent, string label, Control field)
+        {
+            parent.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
+            parent.Controls.Add(field);
         }
 
         private static void AddButton(Control parent, string text, EventHandler click)
