@@ -109,7 +109,7 @@ namespace Suite.Tests
                 using (Form_Main form = new Form_Main())
                 {
                     form.Show();
-                    DeviceManage manage = (DeviceManage)typeof(Form_Main).GetField("manage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    DeviceManage manage = Field<DeviceManage>(form, "manage");
                     manage.AllDevicePath = Path.Combine(dir, "data");
                     ListView list = All(form).OfType<ListView>().First();
                     Field<TextBox>(form, "textUser").Text = user;
