@@ -160,6 +160,7 @@ namespace Suite.Tests
             string[] caption = Answer(DialogResult.OK);
             Field<Button>("buttonAdd").PerformClick();
             Assert.Equal("Error", caption[0]);
+            Assert.True(Field<Button>("buttonAdd").Enabled);
             Assert.Single(new HH_Lib().GetAll());
         }
 

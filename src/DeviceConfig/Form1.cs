@@ -170,7 +170,8 @@ namespace DeviceConfig
             // again.
             if (CheckChanges() == true)
                 return;
-            // Buttons stay disabled until the arrival handler calls EnableButtons.
+            // Buttons stay disabled until the arrival handler calls EnableButtons, or devcon fails
+            // to start.
             DisableButtons();
             // reset count of arrived devices
             ArrivalCount = 0;
@@ -202,6 +203,7 @@ namespace DeviceConfig
             {
                 MessageBox.Show("Devcon.exe not found. \nApplication is not properly installed.", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                EnableButtons();
             }
 
             // register for notifications back
