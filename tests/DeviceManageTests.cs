@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Seltedex.DeviceSDK;
@@ -34,8 +33,6 @@ namespace Suite.Tests
 
         public void Start()
         {
-            // DeviceManage.Dispose drops its static message lock, which a later manager needs.
-            typeof(DeviceManage).GetField("msgLock", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new object());
             Manage = new DeviceManage();
             Manage.UserName = "admin";
             Manage.Password = "admin123";
@@ -235,6 +232,9 @@ namespace Suite.Tests
             Tuple<DeviceCommand, bool> closed = m.Run(DeviceManage.CMD_CLOSEALLDEVICE, null);
             Assert.Equal("全部设备关闭完成。", closed.Item1.SuccessMessage);
             Assert.False(device.Connected);
+            using (DBAccess.DeviceManageDB db = new DBAccess.DeviceManageDB())
+                Assert.Equal(new[] { device.SavePath, device.ResultSavePath, device.MJPEGSavePath, device.H264SavePath, device.ComposeImagePath },
+                    db.GetDBDevice(device.ID).Single().SavePath.Split('*'));
 
             device.DeviceName = "北门";
             m.Restart();
@@ -333,6 +333,11 @@ namespace Suite.Tests
             gain.Value = "300";
             Assert.True(Managed.Send(device, SeltedexDevice.CMD_MANUALGAIN, gain));
             Assert.Equal("300", gain.OldValue);
+            // Null slots of the JPEG compress group take their defaults.
+            ParameterKey size = device.Keys.First(k => k.Path == "CamApp//JpegExpectSize");
+            size.Value = "300";
+            Assert.True(Managed.Send(device, SeltedexDevice.CMD_JPEGCOMPRESSPARAM, new ParameterKey[] { null, null, size }));
+            Assert.Equal("300", size.OldValue);
             // The camera's link is gone: the next value is refused and rolled back.
             ISDKDevice.CloseEx(device.DeviceHandle);
             gain.Value = "400";

@@ -360,6 +360,8 @@ namespace Seltedex.SmartDevice
                 }
                 m_MJPEGFrameData.Format = new global::SmartDevice.DataUtility.BitmapFormat((int)dwWidth, (int)dwHeight, global::SmartDevice.DataUtility.ChromaType.J420);
             }
+            // Set once this callback's frame is stored, the only frame a snapshot may copy.
+            bool blFrameStored = false;
             if (dwImageType == IMAGETYPE.TYPE_JPEG_NORMAL || dwImageType == IMAGETYPE.TYPE_JPEG_LPR)
             {
                 if (IsShowMJPEGVideo)
@@ -382,6 +384,7 @@ namespace Seltedex.SmartDevice
                         m_MJPEGFrameData.DataSize = (int)dwImageDataLen;
                         MJPEGFrameData = m_MJPEGFrameData;
                         m_MJPEGframecount++;
+                        blFrameStored = true;
                     }
                 }
             }
@@ -408,41 +411,40 @@ namespace Seltedex.SmartDevice
                         byte[] bbb = new byte[dwImageDataLen];
                         Marshal.Copy(pbImageData, bbb, 0, (int)dwImageDataLen);
                         using (MemoryStream mms = new MemoryStream(bbb, 0, bbb.Length))
+                        using (System.Drawing.Bitmap m_captureImage = new System.Drawing.Bitmap(mms))
                         {
-                            System.Drawing.Bitmap m_captureImage = new System.Drawing.Bitmap(mms);
                             m_captureImage.Save(fileName, System.Drawing.Imaging.ImageFormat.Jpeg);
-                            m_captureImage.Dispose();
                             CaptureImageFile = fileName;
                         }
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        UtilityTool.LogToolsEx.Error2File(LOGFILE, "Save capture image Exception:{0}", ex);
                     }
                 }
             }
-            // This is a one-shot snapshot of the last stored MJPEG frame. The flag is cleared only
-            // after a successful save, so a failure retries on the next frame.
-            if (VideoCaptureMJPEG)
+            // This is a one-shot snapshot of the MJPEG frame stored by this callback. The flag is
+            // cleared only after a successful save, so a failure is logged and retried on the next
+            // stored frame.
+            if (VideoCaptureMJPEG && blFrameStored)
             {
                 try
                 {
                     if (!Directory.Exists(CaptureImagePath)) Directory.CreateDirectory(CaptureImagePath);
                     string fileName = Path.Combine(CaptureImagePath, DateTime.Now.ToString("yyyy_MMdd_HHmmss_fff") + ".jpg");
-                    // m_MJPEGFrameData.Data may point to a buffer from an earlier callback if this
-                    // frame was not a normal or LPR frame.
                     byte[] bbb = new byte[m_MJPEGFrameData.DataSize];
                     Marshal.Copy(m_MJPEGFrameData.Data, bbb, 0, m_MJPEGFrameData.DataSize);
                     using (MemoryStream mms = new MemoryStream(bbb, 0, bbb.Length))
+                    using (System.Drawing.Bitmap m_captureImage = new System.Drawing.Bitmap(mms))
                     {
-                        System.Drawing.Bitmap m_captureImage = new System.Drawing.Bitmap(mms);
                         m_captureImage.Save(fileName, System.Drawing.Imaging.ImageFormat.Jpeg);
-                        m_captureImage.Dispose();
                         CaptureImageFile = fileName;
                     }
                     VideoCaptureMJPEG = false;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    UtilityTool.LogToolsEx.Error2File(LOGFILE, "Save MJPEG snapshot Exception:{0}", ex);
                 }
             }
             return 0;

@@ -359,10 +359,11 @@ namespace Seltedex.SmartDevice
                             nTemp,
                             nHAxis,
                             int.Parse(parArray[2].Value));
-                        // This loop touches every slot, so every entry of parArray is expected to
-                        // be non-null here.
+                        // A null slot, which took its default above, has no key to commit.
                         foreach (ParameterKey p in parArray)
                         {
+                            if (p == null)
+                                continue;
                             if (!success)
                                 p.Value = p.OldValue;
                             else
@@ -921,11 +922,13 @@ namespace Seltedex.SmartDevice
                         break;
 
                     case CorythosaurusDevice.CMD_DISCONNECT:
-                        // The attached H264 stream is not stopped here. All the others, and result
-                        // reception, are stopped before the handle is closed.
+                        // All streams, the attached H264 one too, and result reception are stopped
+                        // before the handle is closed.
                         this.StopSaveMJPEGVideo();
                         this.StopSaveH264Video();
+                        this.StopSaveAttachH264Video();
                         this.StopShowH264Video((string)dcCommand.Parameters);
+                        this.StopShowAttachH264Video((string)dcCommand.Parameters);
                         this.StopShowMJPEGVideo((string)dcCommand.Parameters);
                         this.StopRecvRecordResult((string)dcCommand.Parameters);
                         success = ISDKDevice.CloseEx(m_DeviceHandle);

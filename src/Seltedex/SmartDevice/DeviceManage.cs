@@ -545,7 +545,7 @@ namespace Seltedex.SmartDevice
             }
             catch(Exception  exx)
             {
-                res = new ResultInfo(true, string.Format("【{0}】从管理列表中移除异常:{1}。", device.IP, exx.Message));
+                res = new ResultInfo(false, string.Format("【{0}】从管理列表中移除异常:{1}。", device.IP, exx.Message));
                 LogToolsEx.Error2File(LOGFILE, string.Format("【{0}】从管理列表中移除异常:{1}。", device.IP, exx));
                
             }
@@ -573,7 +573,7 @@ namespace Seltedex.SmartDevice
             }
             catch (Exception ex)
             {
-                res = new ResultInfo(true, string.Format("连接设备{0}异常:{1}", device.IP, ex.Message));
+                res = new ResultInfo(false, string.Format("连接设备{0}异常:{1}", device.IP, ex.Message));
                 LogToolsEx.Error2File(LOGFILE, string.Format("连接设备{0}异常:{1}", device.IP, ex));
             }
             return res;
@@ -592,12 +592,11 @@ namespace Seltedex.SmartDevice
             {
 
                 res = device.DisconnectDevice(string.Format("【{0}】设备已关闭..", device.IP));
-                // Saves only three of the five path parts, leaving the MJPEG and H264 parts empty;
-                // Dispose saves all five.
+                // Saves all five path parts, as Dispose does.
                 string composeimage = device.SavePath + "*" +
                                         device.ResultSavePath + "*" +
-                                        "" +  "*" +
-                                        "" + "*" +
+                                        device.MJPEGSavePath +  "*" +
+                                        device.H264SavePath + "*" +
                                         device.ComposeImagePath;
 
 
@@ -696,7 +695,7 @@ namespace Seltedex.SmartDevice
             }
             catch (Exception x)
             {
-                ret = new ResultInfo(true, string.Format("更新设备:{0}异常:{1}。",IPAddress, x.Message));
+                ret = new ResultInfo(false, string.Format("更新设备:{0}异常:{1}。",IPAddress, x.Message));
                 LogToolsEx.Error2File(LOGFILE, string.Format("更新设备:{0}异常:{1}。", IPAddress, x));
             }
            
@@ -1440,7 +1439,7 @@ namespace Seltedex.SmartDevice
                     }
                     catch (Exception ex)
                     {
-                        res = new ResultInfo(true, string.Format("连接设备{0}异常:{1}", device.IP, ex.Message));
+                        res = new ResultInfo(false, string.Format("连接设备{0}异常:{1}", device.IP, ex.Message));
                         LogToolsEx.Error2File(LOGFILE, string.Format("连接设备{0}异常:{1}", device.IP, ex));
                     }
                 }
@@ -1935,7 +1934,6 @@ namespace Seltedex.SmartDevice
                     // Setting Stop lets the manager loop end after it has drained the queue, and
                     // ExcuteCommand then refuses new commands.
                     m_isWork = ThreadStatus.Stop;
-                    msgLock = null;
                 }
             }
 

@@ -93,7 +93,7 @@ namespace Seltedex.SmartDevice
             get { return MinValue; }
             set
             {
-                if (MinValue == null || !value.Equals(MinValue))
+                if (MinValue == null || !MinValue.Equals(value))
                 {
                     MinValue = value;
                     NotifyPropertyChang("Min");
@@ -114,7 +114,7 @@ namespace Seltedex.SmartDevice
             get { return DefaultValue; }
             set
             {
-                if (DefaultValue == null || !value.Equals(DefaultValue))
+                if (DefaultValue == null || !DefaultValue.Equals(value))
                 {
                     DefaultValue = value;
                     NotifyPropertyChang("Default");

@@ -2081,7 +2081,7 @@ namespace Seltedex.SmartDevice
             } 
             catch (Exception ex)
             {
-
+                LogToolsEx.Error2File("SmartDevice", "QueryPlateResult Exception={0}", ex);
             }
             return null;
         }
@@ -2589,10 +2589,11 @@ namespace Seltedex.SmartDevice
         {
             CommandEvent CmdEvent = (CommandEvent)parameter;
             // The event is checked again because handlers may have unsubscribed between queuing
-            // and running.
-            if (NotifyCMDExcuted != null)
+            // and running; it is read once, so a last unsubscribe meanwhile cannot null it.
+            NotifyCMDExcute handler = NotifyCMDExcuted;
+            if (handler != null)
             {
-                NotifyCMDExcuted(CmdEvent.Sender, CmdEvent.Command, CmdEvent.Result);
+                handler(CmdEvent.Sender, CmdEvent.Command, CmdEvent.Result);
             }
         }
 
