@@ -273,6 +273,7 @@ namespace Suite.Tests
 
         [Theory]
         [InlineData("127.0.0.", "255.255.255.0", "127.0.0.1", "输入不能为空。")]
+        [InlineData("127.0.0.0", "255.255.255.0", "127.0.0.1", "起始IP地址 不是有效的主机地址")]
         [InlineData("127.0.0.10", "255.0.255.0", "127.0.0.1", "子网掩码无效")]
         [InlineData("127.0.0.10", "255.255.255.0", "127.0.1.1", "网关和IP不在同一网段！")]
         public void ModifyIPRefusesBadInput(string ip, string mask, string gate, string message)
@@ -282,6 +283,32 @@ namespace Suite.Tests
                 Assert.Equal(message, ModifyIP(f, ip, mask, gate).First());
                 Assert.Equal(DialogResult.None, f.DialogResult);
                 Assert.True(f.Visible);
+            }
+        }
+
+        /// <summary>
+        /// Part keys as typed: an end address past 254 empties the end part, and Backspace, Tab or
+        /// Left in the last mask and gateway parts leave their digits alone.
+        /// </summary>
+        [Fact]
+        public void ModifyIPPartKeysKeepTheTypedDigits()
+        {
+            using (var f = new Form_ModifyIP(2))
+            {
+                f.Show();
+                Func<string, TextBox> box = name => (TextBox)f.Controls.Find(name, true)[0];
+                Action<string, string, Keys> key = (name, text, code) =>
+                {
+                    box(name).Text = text;
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box(name), new object[] { new KeyEventArgs(code) });
+                };
+                Assert.Equal(new[] { "IP地址输出错误！" }, Boxes(() => { key("textBoxIP4", "25", Keys.D5); key("textBoxIP4", "253", Keys.D3); }));
+                Assert.Equal("", box("textBoxEndIP4").Text);
+                key("textBoxMask4", "0", Keys.Back);
+                key("textBoxMask4", "0", Keys.Tab);
+                key("textBoxGate4", "1", Keys.Left);
+                key("textBoxGate4", "1", Keys.Tab);
+                Assert.Equal(new[] { "0", "1" }, new[] { box("textBoxMask4").Text, box("textBoxGate4").Text });
             }
         }
 

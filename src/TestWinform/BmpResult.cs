@@ -13,8 +13,9 @@ namespace TestWinform
             set
             {
                 // The holder owns each assigned image and disposes the previous one first;
-                // assigning null releases it but raises no notification.
-                if (bmpData != null)
+                // assigning null releases it but raises no notification, and assigning the held
+                // image again changes nothing.
+                if (bmpData != null && bmpData != value)
                 {
                     bmpData.Dispose();
                     bmpData = null;

@@ -23,8 +23,8 @@ namespace TestWinform
         public int nSelectedDevCount { get; set; }
         /// <summary>
         /// StartIP and EndIP are written by OnCheckIP, Mask by OnCheckMask and NetGate by
-        /// OnCheckGate, each as trimmed dotted text. The OK handler writes StartIP, Mask and
-        /// NetGate again just before closing.
+        /// OnCheckGate, each as trimmed dotted text. The OK handler clears StartIP, Mask and
+        /// NetGate before those checks and writes them again just before closing.
         /// </summary>
         public String StartIP { get; set; }
         public String EndIP { get; set; }
@@ -78,10 +78,14 @@ namespace TestWinform
             }
             // Runs the same checks as leaving the fourth box of each row, with null arguments that
             // these handlers never read. They show their own warnings and, when a row is valid,
-            // refresh StartIP, EndIP, Mask and NetGate.
+            // refresh StartIP, EndIP, Mask and NetGate; a row that fails leaves its property null
+            // and the dialog open.
+            StartIP = Mask = NetGate = null;
             OnCheckIP(null, null);
             OnCheckMask(null, null);
             OnCheckGate(null, null);
+            if (StartIP == null || Mask == null || NetGate == null)
+                return;
 
             //IP不可配置网段判断
             IPValidationRule vt = new IPValidationRule();
@@ -98,7 +102,7 @@ namespace TestWinform
             }
 
             // DialogResult OK is the value ShowDialog returns. EndIP is not assigned here and
-            // keeps the value from the last successful OnCheckIP.
+            // keeps the value from the OnCheckIP above.
             StartIP = strIP;
             Mask = strMask;
             NetGate = tip;
@@ -259,10 +263,11 @@ namespace TestWinform
                     int nTemp = int.Parse(textBoxIP4.Text);
                     int nTemp1 = nTemp + nSelectedDevCount;
                     // 254 is the largest value either part may take. Start 250 with 5 devices
-                    // gives 255, so a message is shown and textBoxEndIP4 keeps its old value. The
-                    // return also skips the focus step below.
+                    // gives 255, so textBoxEndIP4 is emptied, which the end-row check refuses, and
+                    // a message is shown. The return also skips the focus step below.
                     if (nTemp > 254 || nTemp1 > 254)
                     {
+                        textBoxEndIP4.Text = "";
                         MessageBox.Show("IP地址输出错误！");
                         return;
                     }
@@ -428,7 +433,7 @@ namespace TestWinform
 
         /// <summary>
         /// The last mask part keeps only unshifted digits; any other key-up removes the final
-        /// character when there is one.
+        /// character when the part holds more than digits.
         /// </summary>
         private void OnCheckMask4(object sender, KeyEventArgs e)
         {
@@ -438,7 +443,7 @@ namespace TestWinform
 
             if (!(num || num1) || shift)
             {
-                if (textBoxMask4.Text.Length > 0)
+                if (textBoxMask4.Text.Length > 0 && !IsNumeric(textBoxMask4.Text))
                 {
                     String strTemp = textBoxMask4.Text;
                     strTemp = strTemp.Substring(0, strTemp.Length - 1);
@@ -590,7 +595,7 @@ namespace TestWinform
         /// <summary>
         /// Unlike OnCheckMask4, Backspace and Delete are allowed here. Emptying the box with them
         /// returns focus to textBoxGate3, and every other key-up that is not an unshifted digit
-        /// removes the last character.
+        /// removes the last character when the part holds more than digits.
         /// </summary>
         private void OnCheckGate4(object sender, KeyEventArgs e)
         {
@@ -609,7 +614,7 @@ namespace TestWinform
             }
             else
             {
-                if (textBoxGate4.Text.Length > 0)
+                if (textBoxGate4.Text.Length > 0 && !IsNumeric(textBoxGate4.Text))
                 {
                     String strTemp = textBoxGate4.Text;
                     strTemp = strTemp.Substring(0, strTemp.Length - 1);
