@@ -584,8 +584,9 @@ namespace PlateResultFile
 
                         strlines = sb.ToString().Split(new string[]{Environment.NewLine},StringSplitOptions.RemoveEmptyEntries).ToList();
                         // For a repeated record, the last line of the list is replaced instead of
-                        // a new one being added. If the list file is missing or empty, strlines is
-                        // empty and this index throws; the catch then returns false.
+                        // a new one being added; an empty list gets it as its only line.
+                        if (strlines.Count == 0)
+                            strlines.Add(strInfo);
                         strlines[strlines.Count - 1]= strInfo;                        
                     }
                     
@@ -791,10 +792,9 @@ namespace PlateResultFile
                             {
                                 if (m.Length != idx + 1)
                                 {
-                                    // When ImageNo is -1, the literal text after the placeholder
-                                    // is dropped as well, because of how the conditional operator
-                                    // binds.
-                                    filestr += ImageNo == -1 ? "" : ImageNo.ToString() + m.Substring(idx + 1, m.Length - idx - 1);
+                                    // When ImageNo is -1, only the number is left out; the literal
+                                    // text after the placeholder stays.
+                                    filestr += (ImageNo == -1 ? "" : ImageNo.ToString()) + m.Substring(idx + 1, m.Length - idx - 1);
                                 }
                                 else
                                 {
