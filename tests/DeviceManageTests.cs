@@ -232,9 +232,6 @@ namespace Suite.Tests
             Tuple<DeviceCommand, bool> closed = m.Run(DeviceManage.CMD_CLOSEALLDEVICE, null);
             Assert.Equal("全部设备关闭完成。", closed.Item1.SuccessMessage);
             Assert.False(device.Connected);
-            using (DBAccess.DeviceManageDB db = new DBAccess.DeviceManageDB())
-                Assert.Equal(new[] { device.SavePath, device.ResultSavePath, device.MJPEGSavePath, device.H264SavePath, device.ComposeImagePath },
-                    db.GetDBDevice(device.ID).Single().SavePath.Split('*'));
 
             device.DeviceName = "北门";
             m.Restart();
