@@ -45,16 +45,20 @@ namespace Suite.Tests
             return seen;
         }
 
+        /// <summary>Puts text into a box and raises its KeyUp with the given key.</summary>
+        static void KeyUp(Form f, string name, string text, Keys code)
+        {
+            var box = (TextBox)f.Controls.Find(name, true)[0];
+            box.Text = text;
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(code) });
+        }
+
         /// <summary>Types a dotted value into a row of part boxes, raising each box's KeyUp.</summary>
         static void Type(Form f, string row, string value)
         {
             string[] parts = value.Split('.');
             for (int i = 0; i < 4; i++)
-            {
-                var box = (TextBox)f.Controls.Find("textBox" + row + (i + 1), true)[0];
-                box.Text = parts[i];
-                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.D1) });
-            }
+                KeyUp(f, "textBox" + row + (i + 1), parts[i], Keys.D1);
         }
 
         static void Fill(Form_ModifyIP f, string ip, string mask, string gate)
@@ -296,19 +300,14 @@ namespace Suite.Tests
             using (var f = new Form_ModifyIP(2))
             {
                 f.Show();
-                Func<string, TextBox> box = name => (TextBox)f.Controls.Find(name, true)[0];
-                Action<string, string, Keys> key = (name, text, code) =>
-                {
-                    box(name).Text = text;
-                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box(name), new object[] { new KeyEventArgs(code) });
-                };
-                Assert.Equal(new[] { "IP地址输出错误！" }, Boxes(() => { key("textBoxIP4", "25", Keys.D5); key("textBoxIP4", "253", Keys.D3); }));
-                Assert.Equal("", box("textBoxEndIP4").Text);
-                key("textBoxMask4", "0", Keys.Back);
-                key("textBoxMask4", "0", Keys.Tab);
-                key("textBoxGate4", "1", Keys.Left);
-                key("textBoxGate4", "1", Keys.Tab);
-                Assert.Equal(new[] { "0", "1" }, new[] { box("textBoxMask4").Text, box("textBoxGate4").Text });
+                Func<string, string> text = name => f.Controls.Find(name, true)[0].Text;
+                Assert.Equal(new[] { "IP地址输出错误！" }, Boxes(() => { KeyUp(f, "textBoxIP4", "25", Keys.D5); KeyUp(f, "textBoxIP4", "253", Keys.D3); }));
+                Assert.Equal("", text("textBoxEndIP4"));
+                KeyUp(f, "textBoxMask4", "0", Keys.Back);
+                KeyUp(f, "textBoxMask4", "0", Keys.Tab);
+                KeyUp(f, "textBoxGate4", "1", Keys.Left);
+                KeyUp(f, "textBoxGate4", "1", Keys.Tab);
+                Assert.Equal(new[] { "0", "1" }, new[] { text("textBoxMask4"), text("textBoxGate4") });
             }
         }
 
