@@ -21,7 +21,7 @@ namespace Seltedex.SmartDevice
 			ResultInfo resultInfo = null;
 			try
 			{
-				CDevBasicInfo? devBasicInfo = new CDevBasicInfo?();
+				CDevBasicInfo? devBasicInfo = null;
 				try
 				{
 					devBasicInfo = ISDKDevice.GetDevBasicInfo(this.m_DeviceHandle);
@@ -36,8 +36,7 @@ namespace Seltedex.SmartDevice
 						this.MAC = devBasicInfo.Value.szMac.ToUpper();
 						// Only the exact string "0" counts as normal mode. Any other value,
 						// including null or empty, is reported as production mode.
-						bool flag = devBasicInfo.Value.szMode == "0";
-						if (flag)
+						if (devBasicInfo.Value.szMode == "0")
 						{
 							this.RunMode = "正常模式";
 						}
@@ -77,7 +76,7 @@ namespace Seltedex.SmartDevice
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
-				CCameraBasicInfo? cameraBasicInfo = new CCameraBasicInfo?();
+				CCameraBasicInfo? cameraBasicInfo = null;
 				try
 				{
 					cameraBasicInfo = ISDKDevice.GetCameraBasicInfo(this.m_DeviceHandle);
@@ -121,13 +120,13 @@ namespace Seltedex.SmartDevice
 						}
 					}
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("更新相机基本信息 异常:{0}", ex2.Message);
+					this.NotifyResult = string.Format("更新相机基本信息 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
-				CCameraState? cameraState = new CCameraState?();
+				CCameraState? cameraState = null;
 				try
 				{
 					cameraState = ISDKDevice.GetCameraState(this.m_DeviceHandle);
@@ -168,17 +167,16 @@ namespace Seltedex.SmartDevice
 						this.CurrentB = cameraState.Value.nGainB;
 					}
 				}
-				catch (Exception ex3)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("GetCameraState 异常:{0}", ex3.Message);
+					this.NotifyResult = string.Format("GetCameraState 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo" + resultInfo.Message, new object[0]);
 				}
 				try
 				{
 					int[] aeZone = ISDKDevice.GetAGCZone(this.m_DeviceHandle);
-					bool flag = aeZone != null;
-					if (flag)
+					if (aeZone != null)
 					{
 						// Zones are numbered 1 to 16 in the key paths and 0 to 15 in the array. An
 						// array shorter than 16 throws IndexOutOfRange once the loop reaches a
@@ -188,17 +186,16 @@ namespace Seltedex.SmartDevice
 							// The lambda captures the loop variable i, which is safe only because
 							// FirstOrDefault runs immediately within the same iteration.
 							ParameterKey zone = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == string.Format("CamApp//AGCZone//AGC{0}", i));
-							bool flag2 = zone != null;
-							if (flag2)
+							if (zone != null)
 							{
 								zone.Value = aeZone[i - 1].ToString();
 							}
 						}
 					}
 				}
-				catch (Exception ex4)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("设置测光区域 异常:{0}", ex4.Message);
+					this.NotifyResult = string.Format("设置测光区域 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
@@ -207,24 +204,22 @@ namespace Seltedex.SmartDevice
 					int aeSceneMode = 0;
 					// The scene key is only written when the call reports success. On failure, the
 					// initial 0 is discarded rather than stored.
-					bool flag3 = ISDKDevice.GetAEScene(this.m_DeviceHandle, ref aeSceneMode);
-					if (flag3)
+					if (ISDKDevice.GetAEScene(this.m_DeviceHandle, ref aeSceneMode))
 					{
 						ParameterKey scene = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//AGCScene");
-						bool flag4 = scene != null;
-						if (flag4)
+						if (scene != null)
 						{
 							scene.Value = aeSceneMode.ToString();
 						}
 					}
 				}
-				catch (Exception ex5)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("设置情景模式 异常:{0}", ex5.Message);
+					this.NotifyResult = string.Format("设置情景模式 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
-				CVideoState? videoState = new CVideoState?();
+				CVideoState? videoState = null;
 				try
 				{
 					videoState = ISDKDevice.GetVideoState(this.m_DeviceHandle);
@@ -272,13 +267,13 @@ namespace Seltedex.SmartDevice
 						}
 					}
 				}
-				catch (Exception ex6)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("更新视频基本信息 异常:{0}", ex6.Message);
+					this.NotifyResult = string.Format("更新视频基本信息 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
-				COSDInfo? osdInfo = new COSDInfo?();
+				COSDInfo? osdInfo = null;
 				try
 				{
 					// Channel 0 feeds the first H.264 stream's overlay keys.
@@ -332,9 +327,9 @@ namespace Seltedex.SmartDevice
 						}
 					}
 				}
-				catch (Exception ex7)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("更新H264字符叠加 异常:{0}", ex7.Message);
+					this.NotifyResult = string.Format("更新H264字符叠加 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
@@ -343,20 +338,18 @@ namespace Seltedex.SmartDevice
 					int nRate = 0;
 					// nRate is written only on success, so a failed read never stores the default
 					// 0.
-					bool flag6 = ISDKDevice.GetH264SecondBitRate(this.m_DeviceHandle, ref nRate);
-					if (flag6)
+					if (ISDKDevice.GetH264SecondBitRate(this.m_DeviceHandle, ref nRate))
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//TargetBitRateSecond");
-						bool flag7 = parameterKey != null;
-						if (flag7)
+						if (parameterKey != null)
 						{
 							parameterKey.Value = nRate.ToString();
 						}
 					}
 				}
-				catch (Exception ex8)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("更新H264分辨率 异常:{0}", ex8.Message);
+					this.NotifyResult = string.Format("更新H264分辨率 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
@@ -366,8 +359,7 @@ namespace Seltedex.SmartDevice
 					// show. The order in which the channels are queried does not matter, because
 					// each fills its own key set.
 					COSDInfo? osdInfo2 = ISDKDevice.GetOSDInfo(this.m_DeviceHandle, 2);
-					bool flag8 = osdInfo2 != null;
-					if (flag8)
+					if (osdInfo2 != null)
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "Overlay//H264Second//Enable");
 						if (parameterKey != null)
@@ -416,17 +408,16 @@ namespace Seltedex.SmartDevice
 						}
 					}
 				}
-				catch (Exception ex9)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("更新第二路H264字符叠加 异常:{0}", ex9.Message);
+					this.NotifyResult = string.Format("更新第二路H264字符叠加 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
 				try
 				{
 					COSDInfo? osdInfo3 = ISDKDevice.GetOSDInfo(this.m_DeviceHandle, 1);
-					bool flag9 = osdInfo3 != null;
-					if (flag9)
+					if (osdInfo3 != null)
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "Overlay//JPEG//Enable");
 						if (parameterKey != null)
@@ -475,34 +466,33 @@ namespace Seltedex.SmartDevice
 						}
 					}
 				}
-				catch (Exception ex10)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("更新MJPEG字符叠加 异常:{0}", ex10.Message);
+					this.NotifyResult = string.Format("更新MJPEG字符叠加 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
-				// num and num2 are shared by every I/O query below and are not reset between them.
+				// firstValue and secondValue are shared by every I/O query below and are not reset between them.
 				// When a query returns false, its fields are left untouched, but the next query
 				// starts from the values the previous one left behind.
-				int num = 0;
-				int num2 = 0;
+				int firstValue = 0;
+				int secondValue = 0;
 				try
 				{
-					// The trigger input polarity fills num here, but the next call overwrites it
+					// The trigger input polarity fills firstValue here, but the next call overwrites it
 					// before use.
-					bool flag10 = ISDKDevice.GetTGIO(this.m_DeviceHandle, ref num);
-					if (flag10)
+					if (ISDKDevice.GetTGIO(this.m_DeviceHandle, ref firstValue))
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//CaptureEdge");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num.ToString();
+							parameterKey.Value = firstValue.ToString();
 						}
 					}
 				}
-				catch (Exception ex11)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("GetTGIO 异常:{0}", ex11.Message);
+					this.NotifyResult = string.Format("GetTGIO 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
@@ -511,116 +501,110 @@ namespace Seltedex.SmartDevice
 					// The F1 output's normal state goes to a trigger key and its output type to a
 					// capture sync key. The order of the two ref arguments must match the SDK's
 					// parameter order.
-					bool flag11 = ISDKDevice.GetF1IO(this.m_DeviceHandle, ref num, ref num2);
-					if (flag11)
+					if (ISDKDevice.GetF1IO(this.m_DeviceHandle, ref firstValue, ref secondValue))
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "HvDsp//Trigger//TriggerOutNormalStatus");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num.ToString();
+							parameterKey.Value = firstValue.ToString();
 						}
 						parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//CaptureSynOutputType");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num2.ToString();
+							parameterKey.Value = secondValue.ToString();
 						}
 					}
 				}
-				catch (Exception ex12)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("GetF1IO 异常:{0}", ex12.Message);
+					this.NotifyResult = string.Format("GetF1IO 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
 				try
 				{
-					bool flag12 = ISDKDevice.GetEXPIO(this.m_DeviceHandle, ref num, ref num2);
-					if (flag12)
+					if (ISDKDevice.GetEXPIO(this.m_DeviceHandle, ref firstValue, ref secondValue))
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//LEDPolarity");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num.ToString();
+							parameterKey.Value = firstValue.ToString();
 						}
 						parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//LEDOutputType");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num2.ToString();
+							parameterKey.Value = secondValue.ToString();
 						}
 					}
 				}
-				catch (Exception ex13)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("GetEXPIO 异常:{0}", ex13.Message);
+					this.NotifyResult = string.Format("GetEXPIO 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
 				try
 				{
-					bool flag13 = ISDKDevice.GetALMIO(this.m_DeviceHandle, ref num, ref num2);
-					if (flag13)
+					if (ISDKDevice.GetALMIO(this.m_DeviceHandle, ref firstValue, ref secondValue))
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//ALMPolarity");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num.ToString();
+							parameterKey.Value = firstValue.ToString();
 						}
 						parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//ALMOutputType");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num2.ToString();
+							parameterKey.Value = secondValue.ToString();
 						}
 					}
 				}
-				catch (Exception ex14)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("GetALMIO 异常:{0}", ex14.Message);
+					this.NotifyResult = string.Format("GetALMIO 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
 				try
 				{
-					bool flag14 = ISDKDevice.GetAWBWorkMode(this.m_DeviceHandle, ref num);
-					if (flag14)
+					if (ISDKDevice.GetAWBWorkMode(this.m_DeviceHandle, ref firstValue))
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//AWBWorkMode");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num.ToString();
+							parameterKey.Value = firstValue.ToString();
 						}
 					}
 				}
-				catch (Exception ex15)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("GetAWBWorkMode 异常:{0}", ex15.Message);
+					this.NotifyResult = string.Format("GetAWBWorkMode 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
 				try
 				{
-					bool flag15 = ISDKDevice.GetAutoControlCammeraEnable(this.m_DeviceHandle, ref num);
-					if (flag15)
+					if (ISDKDevice.GetAutoControlCammeraEnable(this.m_DeviceHandle, ref firstValue))
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//AutoControlAll");
 						if (parameterKey != null)
 						{
-							parameterKey.Value = num.ToString();
+							parameterKey.Value = firstValue.ToString();
 						}
 					}
 				}
-				catch (Exception ex16)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("GetAutoControlCammeraEnable 异常:{0}", ex16.Message);
+					this.NotifyResult = string.Format("GetAutoControlCammeraEnable 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo " + resultInfo.Message, new object[0]);
 				}
 				try
 				{
-					// Reuses num2, so a false return here leaves whatever the earlier EXP or ALM
+					// Reuses secondValue, so a false return here leaves whatever the earlier EXP or ALM
 					// reads stored in it. That value is never written, because the key is only
 					// touched on success.
-					bool flag16 = ISDKDevice.GetH264Resolution(this.m_DeviceHandle, ref num2);
-					if (flag16)
+					if (ISDKDevice.GetH264Resolution(this.m_DeviceHandle, ref secondValue))
 					{
 						ParameterKey parameterKey = this.Parameters.FirstOrDefault((ParameterKey r) => r.Path == "CamApp//Resolution");
 						// Maps the reported line count to the resolution index: 1080 gives "0",
@@ -629,22 +613,19 @@ namespace Seltedex.SmartDevice
 						if (parameterKey != null)
 						{
 							string value = "1";
-							bool flag17 = num2 == 1080;
-							if (flag17)
+							if (secondValue == 1080)
 							{
 								value = "0";
 							}
 							else
 							{
-								bool flag18 = num2 == 720;
-								if (flag18)
+								if (secondValue == 720)
 								{
 									value = "1";
 								}
 								else
 								{
-									bool flag19 = num2 == 540;
-									if (flag19)
+									if (secondValue == 540)
 									{
 										value = "3";
 									}
@@ -658,29 +639,29 @@ namespace Seltedex.SmartDevice
 						}
 					}
 				}
-				catch (Exception ex17)
+				catch (Exception ex)
 				{
-					this.NotifyResult = string.Format("GetH264Resolution 异常:{0}", ex17.Message);
+					this.NotifyResult = string.Format("GetH264Resolution 异常:{0}", ex.Message);
 					resultInfo = new ResultInfo(true, this.NotifyResult);
 					LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 				}
 				// Every parameter is saved, including any whose section failed or whose key was
 				// never found. Those are saved with the values they already held.
-				foreach (ParameterKey parameterKey2 in this.Parameters)
+				foreach (ParameterKey parameterKey in this.Parameters)
 				{
-					parameterKey2.SaveParameterKey();
+					parameterKey.SaveParameterKey();
 				}
 				// This overwrites any per-section failure recorded above. So the caller always
 				// receives the completion message once the save loop finishes, and section errors
 				// survive only in NotifyResult and the log file.
 				resultInfo = new ResultInfo(true, "获取设备信息完成.");
 			}
-			catch (Exception ex18)
+			catch (Exception ex)
 			{
 				// This is reached only when something outside the per-section blocks throws,
 				// mainly from the SaveParameterKey loop. In that case any remaining keys go
 				// unsaved.
-				this.NotifyResult = string.Format("获取设备参数 异常:{0}", ex18.Message);
+				this.NotifyResult = string.Format("获取设备参数 异常:{0}", ex.Message);
 				resultInfo = new ResultInfo(true, this.NotifyResult);
 				LogToolsEx.Error2File(CorythosaurusDevice.LOGFILE, "RefreshDeviceInfo:" + resultInfo.Message, new object[0]);
 			}

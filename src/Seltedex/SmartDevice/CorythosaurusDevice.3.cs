@@ -25,9 +25,9 @@ namespace Seltedex.SmartDevice
             {
                 // The native buffer is copied into managed memory first, because Image.FromStream
                 // needs a stream and the native pointer is only valid during the callback.
-                byte[] bbb = new byte[dwImageDataLen];
-                Marshal.Copy(pbImageData, bbb, 0, (int)dwImageDataLen);
-                using (MemoryStream mms = new MemoryStream(bbb, 0, (int)dwImageDataLen))
+                byte[] imageBytes = new byte[dwImageDataLen];
+                Marshal.Copy(pbImageData, imageBytes, 0, (int)dwImageDataLen);
+                using (MemoryStream mms = new MemoryStream(imageBytes, 0, (int)dwImageDataLen))
                 {
                     using (System.Drawing.Image jpgImage = System.Drawing.Image.FromStream(mms))
                     {
@@ -35,7 +35,7 @@ namespace Seltedex.SmartDevice
                         height = (uint)jpgImage.Height;
                     }
                 }
-                bbb = null;
+                imageBytes = null;
             }
         }
 
@@ -254,14 +254,14 @@ namespace Seltedex.SmartDevice
             // szImageExtInfo is treated as comma-separated "Name:Value" pairs. A null string would
             // throw here, since this part is outside any try block.
             string[] fields = szImageExtInfo.Split(',');
-            var fwkValue = fields.FirstOrDefault(r => r.Contains("FrameTime"));
-            if (!string.IsNullOrEmpty(fwkValue))
+            var field = fields.FirstOrDefault(r => r.Contains("FrameTime"));
+            if (!string.IsNullOrEmpty(field))
             {
                 // Only the text after the first ':' is used; an entry with no ':' would throw from
                 // the index [1].
-                var fwkValue2 = fwkValue.Split(':')[1].Trim();
+                var frameTimeText = field.Split(':')[1].Trim();
                 long ltime = 0;
-                if (long.TryParse(fwkValue2, out ltime))
+                if (long.TryParse(frameTimeText, out ltime))
                 {
                     frameTime = UtilityTool.WindowsApi.ConvertLongToDateTime(ltime);
                 }
@@ -274,74 +274,74 @@ namespace Seltedex.SmartDevice
             {
                 try
                 {
-                    int cameraInfo = 0;
+                    int reading = 0;
                     //曝光类型
 
                     var exType = Parameters.First(r => r.Path == "CamApp//AGCEnable");
 
                     // The lookups match by substring, so "R:" also hits any field containing "R:".
                     // Whichever field comes first in the string wins.
-                    fwkValue = fields.FirstOrDefault(r => r.Contains("Shutter:"));
-                    if (!string.IsNullOrEmpty(fwkValue))
+                    field = fields.FirstOrDefault(r => r.Contains("Shutter:"));
+                    if (!string.IsNullOrEmpty(field))
                     {
-                        if (int.TryParse(fwkValue.Split(':')[1].Trim(), out cameraInfo))
+                        if (int.TryParse(field.Split(':')[1].Trim(), out reading))
                         {
-                            CurrentShutter = cameraInfo;
+                            CurrentShutter = reading;
                             // Readings are copied into the Shutter/Gain parameters only while
                             // automatic mode ("1") is on, so manual values are not overwritten.
                             if (exType.Value == "1")
                             {
-                                Parameters.First(r => r.Path == "CamApp//Shutter").Value = cameraInfo.ToString();
+                                Parameters.First(r => r.Path == "CamApp//Shutter").Value = reading.ToString();
                             }
                         }
                     }
-                    fwkValue = fields.FirstOrDefault(r => r.Contains("Gain:"));
-                    if (!string.IsNullOrEmpty(fwkValue))
+                    field = fields.FirstOrDefault(r => r.Contains("Gain:"));
+                    if (!string.IsNullOrEmpty(field))
                     {
-                        if (int.TryParse(fwkValue.Split(':')[1].Trim(), out cameraInfo))
+                        if (int.TryParse(field.Split(':')[1].Trim(), out reading))
                         {
-                            CurrentGrain = cameraInfo;
+                            CurrentGrain = reading;
                             if (exType.Value == "1")
                             {
-                                Parameters.First(r => r.Path == "CamApp//Gain").Value = cameraInfo.ToString();
+                                Parameters.First(r => r.Path == "CamApp//Gain").Value = reading.ToString();
                             }
                         }
                     }
                     //白平衡类型
                     exType = Parameters.First(r => r.Path == "CamApp//AWBEnable");
-                    fwkValue = fields.FirstOrDefault(r => r.Contains("R:"));
-                    if (!string.IsNullOrEmpty(fwkValue))
+                    field = fields.FirstOrDefault(r => r.Contains("R:"));
+                    if (!string.IsNullOrEmpty(field))
                     {
-                        if (int.TryParse(fwkValue.Split(':')[1].Trim(), out cameraInfo))
+                        if (int.TryParse(field.Split(':')[1].Trim(), out reading))
                         {
-                            CurrentR = cameraInfo;
+                            CurrentR = reading;
                             if (exType.Value == "1")
                             {
-                                Parameters.First(r => r.Path == "CamApp//GainR").Value = cameraInfo.ToString();
+                                Parameters.First(r => r.Path == "CamApp//GainR").Value = reading.ToString();
                             }
                         }
                     }
-                    fwkValue = fields.FirstOrDefault(r => r.Contains("G:"));
-                    if (!string.IsNullOrEmpty(fwkValue))
+                    field = fields.FirstOrDefault(r => r.Contains("G:"));
+                    if (!string.IsNullOrEmpty(field))
                     {
-                        if (int.TryParse(fwkValue.Split(':')[1].Trim(), out cameraInfo))
+                        if (int.TryParse(field.Split(':')[1].Trim(), out reading))
                         {
-                            CurrentG = cameraInfo;
+                            CurrentG = reading;
                             if (exType.Value == "1")
                             {
-                                Parameters.First(r => r.Path == "CamApp//GainG").Value = cameraInfo.ToString();
+                                Parameters.First(r => r.Path == "CamApp//GainG").Value = reading.ToString();
                             }
                         }
                     }
-                    fwkValue = fields.FirstOrDefault(r => r.Contains("B:"));
-                    if (!string.IsNullOrEmpty(fwkValue))
+                    field = fields.FirstOrDefault(r => r.Contains("B:"));
+                    if (!string.IsNullOrEmpty(field))
                     {
-                        if (int.TryParse(fwkValue.Split(':')[1].Trim(), out cameraInfo))
+                        if (int.TryParse(field.Split(':')[1].Trim(), out reading))
                         {
-                            CurrentB = cameraInfo;
+                            CurrentB = reading;
                             if (exType.Value == "1")
                             {
-                                Parameters.First(r => r.Path == "CamApp//GainB").Value = cameraInfo.ToString();
+                                Parameters.First(r => r.Path == "CamApp//GainB").Value = reading.ToString();
                             }
                         }
                     }
@@ -408,12 +408,12 @@ namespace Seltedex.SmartDevice
                         // target the same name.
                         string fileName = Path.Combine(CaptureImagePath, DateTime.Now.ToString("yyyy_MMdd_HHmmss_fff") + ".jpg");
 
-                        byte[] bbb = new byte[dwImageDataLen];
-                        Marshal.Copy(pbImageData, bbb, 0, (int)dwImageDataLen);
-                        using (MemoryStream mms = new MemoryStream(bbb, 0, bbb.Length))
-                        using (System.Drawing.Bitmap m_captureImage = new System.Drawing.Bitmap(mms))
+                        byte[] imageBytes = new byte[dwImageDataLen];
+                        Marshal.Copy(pbImageData, imageBytes, 0, (int)dwImageDataLen);
+                        using (MemoryStream mms = new MemoryStream(imageBytes, 0, imageBytes.Length))
+                        using (System.Drawing.Bitmap captureImage = new System.Drawing.Bitmap(mms))
                         {
-                            m_captureImage.Save(fileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            captureImage.Save(fileName, System.Drawing.Imaging.ImageFormat.Jpeg);
                             CaptureImageFile = fileName;
                         }
                     }
@@ -432,12 +432,12 @@ namespace Seltedex.SmartDevice
                 {
                     if (!Directory.Exists(CaptureImagePath)) Directory.CreateDirectory(CaptureImagePath);
                     string fileName = Path.Combine(CaptureImagePath, DateTime.Now.ToString("yyyy_MMdd_HHmmss_fff") + ".jpg");
-                    byte[] bbb = new byte[m_MJPEGFrameData.DataSize];
-                    Marshal.Copy(m_MJPEGFrameData.Data, bbb, 0, m_MJPEGFrameData.DataSize);
-                    using (MemoryStream mms = new MemoryStream(bbb, 0, bbb.Length))
-                    using (System.Drawing.Bitmap m_captureImage = new System.Drawing.Bitmap(mms))
+                    byte[] imageBytes = new byte[m_MJPEGFrameData.DataSize];
+                    Marshal.Copy(m_MJPEGFrameData.Data, imageBytes, 0, m_MJPEGFrameData.DataSize);
+                    using (MemoryStream mms = new MemoryStream(imageBytes, 0, imageBytes.Length))
+                    using (System.Drawing.Bitmap captureImage = new System.Drawing.Bitmap(mms))
                     {
-                        m_captureImage.Save(fileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                        captureImage.Save(fileName, System.Drawing.Imaging.ImageFormat.Jpeg);
                         CaptureImageFile = fileName;
                     }
                     VideoCaptureMJPEG = false;

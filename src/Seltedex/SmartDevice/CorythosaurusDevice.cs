@@ -645,34 +645,34 @@ namespace Seltedex.SmartDevice
                         // Environment.NewLine ("\r\n" on Windows) counts as a separator, so rules
                         // split by a bare "\n" stay as one entry. The converted value is persisted
                         // with SaveParameterKey before the upload.
-                        ParameterKey pr_Compaty = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Compaty");
+                        ParameterKey filterRule = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Compaty");
                         //出图过滤屏蔽条件
-                        if (pr_Compaty != null && !string.IsNullOrWhiteSpace(pr_Compaty.Value))
+                        if (filterRule != null && !string.IsNullOrWhiteSpace(filterRule.Value))
                         {
-                            string[] sArray = pr_Compaty.Value.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] sArray = filterRule.Value.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                             string sValue = "$" + string.Join("$", sArray) + "$";
-                            pr_Compaty.Value = sValue;
-                            pr_Compaty.SaveParameterKey();
+                            filterRule.Value = sValue;
+                            filterRule.SaveParameterKey();
                         }
 
-                        pr_Compaty = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Replace");
+                        filterRule = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Replace");
                         //出图过滤替换条件
-                        if (pr_Compaty != null && !string.IsNullOrWhiteSpace(pr_Compaty.Value))
+                        if (filterRule != null && !string.IsNullOrWhiteSpace(filterRule.Value))
                         {
-                            string[] sArray = pr_Compaty.Value.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] sArray = filterRule.Value.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                             string sValue = "$" + string.Join("$", sArray) + "$";
-                            pr_Compaty.Value = sValue;
-                            pr_Compaty.SaveParameterKey();
+                            filterRule.Value = sValue;
+                            filterRule.SaveParameterKey();
                         }
 
-                        pr_Compaty = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Leach");
+                        filterRule = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Leach");
                         //出图过滤相似条件
-                        if (pr_Compaty != null && !string.IsNullOrWhiteSpace(pr_Compaty.Value))
+                        if (filterRule != null && !string.IsNullOrWhiteSpace(filterRule.Value))
                         {
-                            string[] sArray = pr_Compaty.Value.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] sArray = filterRule.Value.Trim().Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                             string sValue = "$" + string.Join("$", sArray) + "$";
-                            pr_Compaty.Value = sValue;
-                            pr_Compaty.SaveParameterKey();
+                            filterRule.Value = sValue;
+                            filterRule.SaveParameterKey();
                         }
 
                         err = UpdateParameterToDevice();
@@ -687,34 +687,34 @@ namespace Seltedex.SmartDevice
                         // This turns the "$" form back into one rule per line, so "$A$B$" becomes
                         // "A\r\nB". It runs whether or not the upload succeeded, so the local copy
                         // always returns to the editable form before the early break below.
-                        pr_Compaty = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Compaty");
+                        filterRule = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Compaty");
                         //出图过滤屏蔽条件
-                        if (pr_Compaty != null && !string.IsNullOrWhiteSpace(pr_Compaty.Value))
+                        if (filterRule != null && !string.IsNullOrWhiteSpace(filterRule.Value))
                         {
-                            string[] sArray = pr_Compaty.Value.Trim().Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] sArray = filterRule.Value.Trim().Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
                             string sValue = string.Join(Environment.NewLine, sArray);
-                            pr_Compaty.Value = sValue;
-                            pr_Compaty.SaveParameterKey();
+                            filterRule.Value = sValue;
+                            filterRule.SaveParameterKey();
                         }
 
-                        pr_Compaty = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Replace");
+                        filterRule = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Replace");
                         //出图过滤替换条件
-                        if (pr_Compaty != null && !string.IsNullOrWhiteSpace(pr_Compaty.Value))
+                        if (filterRule != null && !string.IsNullOrWhiteSpace(filterRule.Value))
                         {
-                            string[] sArray = pr_Compaty.Value.Trim().Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] sArray = filterRule.Value.Trim().Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
                             string sValue = string.Join(Environment.NewLine, sArray);
-                            pr_Compaty.Value = sValue;
-                            pr_Compaty.SaveParameterKey();
+                            filterRule.Value = sValue;
+                            filterRule.SaveParameterKey();
                         }
 
-                        pr_Compaty = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Leach");
+                        filterRule = this.Parameters.FirstOrDefault(r => r.Path == "HvDsp//FilterRule//Leach");
                         //出图过滤相似条件
-                        if (pr_Compaty != null && !string.IsNullOrWhiteSpace(pr_Compaty.Value))
+                        if (filterRule != null && !string.IsNullOrWhiteSpace(filterRule.Value))
                         {
-                            string[] sArray = pr_Compaty.Value.Trim().Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] sArray = filterRule.Value.Trim().Split(new string[] { "$" }, StringSplitOptions.RemoveEmptyEntries);
                             string sValue = string.Join(Environment.NewLine, sArray);
-                            pr_Compaty.Value = sValue;
-                            pr_Compaty.SaveParameterKey();
+                            filterRule.Value = sValue;
+                            filterRule.SaveParameterKey();
                         }
 
                         // The dated INI copy, the address change and the final save of every key
