@@ -341,12 +341,12 @@ namespace Seltedex.SmartDevice
                             dev.WorkMode = dev.Mode;
                         }
                         //通过SN 查找，并且修正IP地址。
-                        SeltedexDevice ddd = Devices.FirstOrDefault(r => r.DeviceSN == dev.ProductNo);
-                        if (ddd != null)
+                        SeltedexDevice snDevice = Devices.FirstOrDefault(r => r.DeviceSN == dev.ProductNo);
+                        if (snDevice != null)
                         {
-                            dev.DeviceName = ddd.DeviceName;
-                            dev.AutoConnect = ddd.AutoConnect;
-                            ddd.IP = dev.IPAddr;
+                            dev.DeviceName = snDevice.DeviceName;
+                            dev.AutoConnect = snDevice.AutoConnect;
+                            snDevice.IP = dev.IPAddr;
                         }
 
                         onlineDevices.Add(dev);
@@ -593,7 +593,7 @@ namespace Seltedex.SmartDevice
 
                 res = device.DisconnectDevice(string.Format("【{0}】设备已关闭..", device.IP));
                 // Saves all five path parts, as Dispose does.
-                string composeimage = device.SavePath + "*" +
+                string savePath = device.SavePath + "*" +
                                         device.ResultSavePath + "*" +
                                         device.MJPEGSavePath +  "*" +
                                         device.H264SavePath + "*" +
@@ -605,7 +605,7 @@ namespace Seltedex.SmartDevice
                                             device.IP, 
                                             device.MAC, 
                                             device.AutoConnect, 
-                                            composeimage,
+                                            savePath,
                                             0,
                                             0,
                                             device.ResultLength, 
@@ -955,17 +955,17 @@ namespace Seltedex.SmartDevice
 
                                 // Parameters are the MAC of the device to remove and a flag saying
                                 // whether its saved files are deleted too.
-                                object[] objs = (object[])cmdhandle.Parameters as object[];
+                                object[] objs = (object[])cmdhandle.Parameters;
 
                                 string mac = objs[0] as string;
-                                SeltedexDevice dd = devices.FirstOrDefault(r => r.MAC == mac);
+                                SeltedexDevice target = devices.FirstOrDefault(r => r.MAC == mac);
                                 bool isdelete = (bool)objs[1];
                                 // The device is marked as stopped by hand first so the periodic
                                 // auto-connect does not reconnect it while it is being removed on
                                 // a pool thread.
-                                dd.IsManualStoped = true;//手动断开.
+                                target.IsManualStoped = true;//手动断开.
                                 RemoveDeviceParame p = new RemoveDeviceParame(); 
-                                p.device = dd;
+                                p.device = target;
                                 p.isDeleteFile= isdelete;
                                 ThreadPool.QueueUserWorkItem(new WaitCallback(RemoveDevice), p);
                                 
@@ -1023,31 +1023,31 @@ namespace Seltedex.SmartDevice
                                 cmdhandle.IsSuccess = res.Success;
                                 break;
                             case CMD_RESETDEFAULT:
-                                string[] param0 = cmdhandle.Parameters as string[];
+                                string[] resetParam = cmdhandle.Parameters as string[];
                                 res = new ResultInfo(false, "恢复默认参数失败!");
                        
                                 // Parameters are the MAC of the target device and the IP it will
                                 // have after the reset; the device is found by MAC because its IP
                                 // changes.
-                                SeltedexDevice device0 = devices.FirstOrDefault(r => r.MAC == param0[0]);
-                                if (device0.Connected == false)
+                                SeltedexDevice resetDevice = devices.FirstOrDefault(r => r.MAC == resetParam[0]);
+                                if (resetDevice.Connected == false)
                                 {
-                                    res = device0.ConnectDevice();
+                                    res = resetDevice.ConnectDevice();
                                 }
                                
 
-                                if (device0.Connected == true)
+                                if (resetDevice.Connected == true)
                                 {
-                                    res = device0.RestoreToDefault();
-                                    if (res.Success && device0 != null)
+                                    res = resetDevice.RestoreToDefault();
+                                    if (res.Success && resetDevice != null)
                                     {
-                                        device0.DisconnectDevice("恢复默认参数");
-                                        device0.IP = param0[1];
-                                        device0.IsManualStoped = false;
+                                        resetDevice.DisconnectDevice("恢复默认参数");
+                                        resetDevice.IP = resetParam[1];
+                                        resetDevice.IsManualStoped = false;
                                         // Clearing SavePath lets the device object rebuild it;
                                         // after the reset the device is disconnected and
-                                        // rediscovered at param0[1].
-                                        device0.SavePath = null;
+                                        // rediscovered at resetParam[1].
+                                        resetDevice.SavePath = null;
                                     }
                                 }
 
@@ -1765,8 +1765,8 @@ namespace Seltedex.SmartDevice
         /// </summary>
         private void DisposeDevice(Object Param)
         {
-            SeltedexDevice d = (SeltedexDevice)(Param); ;
-            d.Dispose();
+            SeltedexDevice device = (SeltedexDevice)Param;
+            device.Dispose();
         }
 
 
@@ -1793,32 +1793,32 @@ namespace Seltedex.SmartDevice
                         continue;
                     //IP地址变之后导致搜索不到
                     //通过SN 查找，并且修正IP地址。
-                    SeltedexDevice ddd = Devices.FirstOrDefault(r => r.DeviceSN == dev.ProductNo);
-                    if (ddd != null)
+                    SeltedexDevice snDevice = Devices.FirstOrDefault(r => r.DeviceSN == dev.ProductNo);
+                    if (snDevice != null)
                     {
-                        ddd.DeviceName = dev.DeviceName;
+                        snDevice.DeviceName = dev.DeviceName;
                         // A device found under the same serial but at a new IP is moved to that
                         // IP, and CloseDevice writes the change to the database.
-                        if (ddd.IP != dev.IPAddr)
+                        if (snDevice.IP != dev.IPAddr)
                         {
-                            ddd.IP = dev.IPAddr;
-                            ddd.SavePath = null;
-                            CloseDevice(ddd);
+                            snDevice.IP = dev.IPAddr;
+                            snDevice.SavePath = null;
+                            CloseDevice(snDevice);
                         }
 
                     }
                     else
                     {
                         //不存在按照SN关系、记录资料并保存以便接下去去验证设备的唯一性
-                        SeltedexDevice ddd1 = Devices.FirstOrDefault(r => r.IP == dev.IPAddr);
+                        SeltedexDevice ipDevice = Devices.FirstOrDefault(r => r.IP == dev.IPAddr);
                         // A device matched by IP takes on the found serial and MAC only while it
                         // has neither, so an identity that is already set is not overwritten.
-                        if (ddd1 != null && ddd1.DeviceSN.Length == 0 && ddd1.MAC.Length == 0)
+                        if (ipDevice != null && ipDevice.DeviceSN.Length == 0 && ipDevice.MAC.Length == 0)
                         {
-                            ddd1.DeviceName = dev.DeviceName;
-                            ddd1.DeviceSN = dev.ProductNo;
-                            ddd1.MAC = dev.MACAddr;
-                            ddd1.RunMode = dev.Mode;
+                            ipDevice.DeviceName = dev.DeviceName;
+                            ipDevice.DeviceSN = dev.ProductNo;
+                            ipDevice.MAC = dev.MACAddr;
+                            ipDevice.RunMode = dev.Mode;
                         }
                     }
 
@@ -1902,32 +1902,32 @@ namespace Seltedex.SmartDevice
 
                     // Every device record is saved with all five paths before the device is
                     // disposed on a pool thread.
-                    foreach (SeltedexDevice i in devices)
+                    foreach (SeltedexDevice device in devices)
                     {
-                        string composeimage =
-                                        i.SavePath + "*" +
-                                        i.ResultSavePath + "*" +
-                                        i.MJPEGSavePath + "*" +
-                                        i.H264SavePath + "*" +
-                                        i.ComposeImagePath;
-                        UpdateDevice(i.ID.Value,
-                                            i.DeviceName, i.IP,
-                                            i.MAC,
-                                            i.AutoConnect,
-                                            composeimage,
+                        string savePath =
+                                        device.SavePath + "*" +
+                                        device.ResultSavePath + "*" +
+                                        device.MJPEGSavePath + "*" +
+                                        device.H264SavePath + "*" +
+                                        device.ComposeImagePath;
+                        UpdateDevice(device.ID.Value,
+                                            device.DeviceName, device.IP,
+                                            device.MAC,
+                                            device.AutoConnect,
+                                            savePath,
                                             0,
                                             0,
-                                            i.ResultLength,
-                                            i.BigImgFile,
-                                            i.SmallImgFile,
-                                            i.BinImgFile,
-                                            i.PlateFile,
-                                            i.AttachFile,
-                                            i.RecodeFile,
-                                            i.DeviceSN,
-                                            i.ProductName);
+                                            device.ResultLength,
+                                            device.BigImgFile,
+                                            device.SmallImgFile,
+                                            device.BinImgFile,
+                                            device.PlateFile,
+                                            device.AttachFile,
+                                            device.RecodeFile,
+                                            device.DeviceSN,
+                                            device.ProductName);
 
-                        ThreadPool.QueueUserWorkItem(new WaitCallback(DisposeDevice), i);
+                        ThreadPool.QueueUserWorkItem(new WaitCallback(DisposeDevice), device);
                     }
 
                     db.Dispose();

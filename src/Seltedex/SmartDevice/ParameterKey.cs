@@ -49,10 +49,9 @@ namespace Seltedex.SmartDevice
             get { return TypeValue; }
             set 
             {
-                string type = value;
-                if (type != TypeValue)
+                if (value != TypeValue)
                 {
-                    TypeValue = type;
+                    TypeValue = value;
                     NotifyPropertyChang("Type");
                 }
             }
@@ -170,7 +169,7 @@ namespace Seltedex.SmartDevice
                             if (value == null)
                                 throw new Exception(string.Format("【{0}】输入值无效！", CHName));
 
-                            string valueStr = value.ToString();
+                            string valueStr = value;
                             // Parsed with int.TryParse, so "12" passes while "12.5" or "" is
                             // rejected.
                             if (!int.TryParse(valueStr, out valueInt))
