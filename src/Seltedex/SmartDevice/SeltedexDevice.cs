@@ -215,10 +215,8 @@ namespace Seltedex.SmartDevice
                         // Of the subfolders, only ResultSavePath creates its directory in its own
                         // setter. The H264, MJPEG, CaptureImage and Compose folders are not
                         // created here.
-                        String h264Path = Path.Combine(value, "H264");
-                        this.H264SavePath = h264Path;
-                        String jpegPath = Path.Combine(value, "MJPEG");
-                        this.MJPEGSavePath = jpegPath;
+                        this.H264SavePath = Path.Combine(value, "H264");
+                        this.MJPEGSavePath = Path.Combine(value, "MJPEG");
                         this.ResultSavePath = Path.Combine(value, "Record");
                         this.CaptureImagePath = Path.Combine(value, "CaptureImage");
                         this.ComposeImagePath = Path.Combine(value, "Compose");
@@ -483,16 +481,16 @@ namespace Seltedex.SmartDevice
                     // With fewer than four parts, IPValue is already replaced but IPNum keeps its
                     // old value and no "IP" notification is raised.
                     if (arrayIP.Length < 4) return;
-                    byte[] tmpIP = new byte[4];
+                    byte[] ipBytes = new byte[4];
                     for (int i = 0; i < 4; i++)
                     {
                         // A part longer than three characters leaves the setter early in the same
                         // way. A part that is not a number from 0 to 255 makes Convert.ToByte
                         // throw out of the setter after IPValue has been assigned.
-                        if (arrayIP[3 - i].Length <= 3) tmpIP[i] = System.Convert.ToByte(arrayIP[3 - i], 10);
+                        if (arrayIP[3 - i].Length <= 3) ipBytes[i] = System.Convert.ToByte(arrayIP[3 - i], 10);
                         else return;
                     }
-                    IPNum = BitConverter.ToUInt32(tmpIP, 0);
+                    IPNum = BitConverter.ToUInt32(ipBytes, 0);
                     NotifyPropertyChang("IP");
                 }
             }
@@ -1756,11 +1754,11 @@ namespace Seltedex.SmartDevice
                         String groupName = group.Name;
                         // The full section name is built by walking up through ParentSectionID. A
                         // section "C" under "B" under "A" is written as "[A\B\C]".
-                        ParameterSection tmpParent = paramGroup.FirstOrDefault(r => r.SectionID == group.ParentSectionID);
-                        while (tmpParent != null)
+                        ParameterSection parent = paramGroup.FirstOrDefault(r => r.SectionID == group.ParentSectionID);
+                        while (parent != null)
                         {
-                            groupName = String.Format("{0}//{1}", tmpParent.Name, groupName);
-                            tmpParent = paramGroup.FirstOrDefault(r => r.SectionID == tmpParent.ParentSectionID);
+                            groupName = String.Format("{0}//{1}", parent.Name, groupName);
+                            parent = paramGroup.FirstOrDefault(r => r.SectionID == parent.ParentSectionID);
                         }
                         groupName = groupName.Replace("//", "\\");
                         writer.WriteLine("[" + groupName + "]");
@@ -1829,11 +1827,11 @@ namespace Seltedex.SmartDevice
                     if (keys.Count > 0)
                     {
                         String groupName = group.Name;
-                        ParameterSection tmpParent = paramGroup.FirstOrDefault(r => r.SectionID == group.ParentSectionID);
-                        while (tmpParent != null)
+                        ParameterSection parent = paramGroup.FirstOrDefault(r => r.SectionID == group.ParentSectionID);
+                        while (parent != null)
                         {
-                            groupName = String.Format("{0}//{1}", tmpParent.Name, groupName);
-                            tmpParent = paramGroup.FirstOrDefault(r => r.SectionID == tmpParent.ParentSectionID);
+                            groupName = String.Format("{0}//{1}", parent.Name, groupName);
+                            parent = paramGroup.FirstOrDefault(r => r.SectionID == parent.ParentSectionID);
                         }
                         groupName = groupName.Replace("//", "\\");
                         writer.WriteLine("[" + groupName + "]");
@@ -1887,11 +1885,11 @@ namespace Seltedex.SmartDevice
 
 
                         //参数组名称
-                        Int32 i = content.IndexOf('[');
-                        Int32 j = content.IndexOf(']');
+                        Int32 openIndex = content.IndexOf('[');
+                        Int32 closeIndex = content.IndexOf(']');
                         // A line counts as a section header only when '[' is its first character
                         // and ']' its last, after trimming.
-                        if (i == 0 && j == (content.Length - 1))
+                        if (openIndex == 0 && closeIndex == (content.Length - 1))
                         {
                             // CurrentGroup is cleared before the skip check, so keys under a
                             // skipped header are reported as "忽略Section" and not applied.
@@ -1904,17 +1902,17 @@ namespace Seltedex.SmartDevice
                             // top-level section (ParentSectionID 0) in the device's current
                             // ParameterGroups. If any level is not found, CurrentGroup ends up
                             // null.
-                            String[] tmp = content.Replace("\\", "//").Trim(new Char[] { '[', ']' }).Split(new String[] { "//" }, StringSplitOptions.RemoveEmptyEntries);
-                            for (int n = 0; n < tmp.Length; n++)
+                            String[] sectionNames = content.Replace("\\", "//").Trim(new Char[] { '[', ']' }).Split(new String[] { "//" }, StringSplitOptions.RemoveEmptyEntries);
+                            for (int n = 0; n < sectionNames.Length; n++)
                             {
-                                String sname = tmp[n];
+                                String sectionName = sectionNames[n];
                                 if (n == 0)
                                 {
-                                    CurrentGroup = ParameterGroups.FirstOrDefault(r => r.Name == sname && r.ParentSectionID == 0);
+                                    CurrentGroup = ParameterGroups.FirstOrDefault(r => r.Name == sectionName && r.ParentSectionID == 0);
                                 }
                                 else if (CurrentGroup != null)
                                 {
-                                    CurrentGroup = CurrentGroup.Sections.FirstOrDefault(r => r.Name == sname);
+                                    CurrentGroup = CurrentGroup.Sections.FirstOrDefault(r => r.Name == sectionName);
                                 }
                             }
 
@@ -1922,36 +1920,36 @@ namespace Seltedex.SmartDevice
                         }
 
                         //后面添加的注释应该忽略
-                        String _rec = "";
+                        String nextLine = "";
                         // A key line with no ';' is joined with the following lines until one has
                         // a ';'. This handles values written with real line breaks, as
                         // DownLoadIniFile can produce for STR keys.
                         while (content.LastIndexOf(";") == -1)
                         {
-                            if ((_rec = reader.ReadLine()) == null) break;
-                            content = content + Environment.NewLine + _rec;
+                            if ((nextLine = reader.ReadLine()) == null) break;
+                            content = content + Environment.NewLine + nextLine;
                         }
 
                         KeyCount++;
                         // The split is at the first '=', so a value may itself contain '='.
-                        Int32 tmpIndex = content.IndexOf("=");
-                        if (tmpIndex == -1)
+                        Int32 separatorIndex = content.IndexOf("=");
+                        if (separatorIndex == -1)
                         {
                             IgnoreKeys.Add(content + "--无效Key");
                             continue;
                         }
 
-                        String[] value = new String[2];
-                        value[0] = content.Substring(0, tmpIndex);
-                        value[1] = content.Substring(tmpIndex + 1, content.Length - tmpIndex - 1);
-                        if (value[1].IndexOf(":") != -1)//以防万一去掉tpye
+                        String[] parts = new String[2];
+                        parts[0] = content.Substring(0, separatorIndex);
+                        parts[1] = content.Substring(separatorIndex + 1, content.Length - separatorIndex - 1);
+                        if (parts[1].IndexOf(":") != -1)//以防万一去掉tpye
                         {
-                            value[1] = value[1].Substring(value[1].IndexOf(":") + 1);
+                            parts[1] = parts[1].Substring(parts[1].IndexOf(":") + 1);
                         }
                         //忽略未分组的参数
                         if (CurrentGroup == null)
                         {
-                            IgnoreKeys.Add(value[0] + "--忽略Section");
+                            IgnoreKeys.Add(parts[0] + "--忽略Section");
                             continue;
                         }
 
@@ -1959,17 +1957,17 @@ namespace Seltedex.SmartDevice
                         String realvalue = "";
                         try
                         {
-                            name = value[0].Trim();
+                            name = parts[0].Trim();
                             // The value ends at the last ';', which removes the CHName and comment
                             // column written by DownLoadIniFile.
-                            tmpIndex = value[1].LastIndexOf(";");
-                            if (tmpIndex != -1)
+                            separatorIndex = parts[1].LastIndexOf(";");
+                            if (separatorIndex != -1)
                             {
-                                realvalue = value[1].Substring(0, tmpIndex);
+                                realvalue = parts[1].Substring(0, separatorIndex);
                             }
                             else
                             {
-                                realvalue = value[1];
+                                realvalue = parts[1];
                             }
                             realvalue = realvalue.Trim().Trim(new char[] { '\t' });
                             if (realvalue.Trim() == "")//以防万一
@@ -1977,7 +1975,7 @@ namespace Seltedex.SmartDevice
                                 // When the trimmed value is empty, it falls back to the text
                                 // before the first space. If there is no space, Substring throws
                                 // and the key is reported as "无效Key值".
-                                realvalue = value[1].Substring(0, value[1].IndexOf(' '));
+                                realvalue = parts[1].Substring(0, parts[1].IndexOf(' '));
                             }
                         }
                         catch
