@@ -126,14 +126,14 @@ namespace TestWinform
             // Keys.D0 to Keys.D9 are codes 48 to 57, the top-row digits; the next line covers
             // Keys.NumPad0 to Keys.NumPad9, codes 96 to 105. A held Shift rejects both, because
             // Shift with a top-row digit types a symbol.
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
             bool shift = e.Shift;
             // Keys.Decimal is only the numeric-keypad dot key.
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
                 textBoxEndIP1.Text = textBoxIP1.Text;
                 // Three digits are the most a part can hold, so focus moves on: typing "192" puts
@@ -165,13 +165,13 @@ namespace TestWinform
         /// </summary>
         private void OnUpdateEndIP2(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
             bool shift = e.Shift;
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
                 textBoxEndIP2.Text = textBoxIP2.Text;
                 if (textBoxIP2.Text.Length == 3)
@@ -208,18 +208,18 @@ namespace TestWinform
         /// </summary>
         private void OnUpdateEndIP3(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
             bool shift = e.Shift;
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
                 textBoxEndIP3.Text = textBoxIP3.Text;
                 if (textBoxIP3.Text.Length == 3)
                     textBoxIP4.Focus();
-                else if (bBS && textBoxIP3.Text.Length == 0)
+                else if (deleteOrBack && textBoxIP3.Text.Length == 0)
                 {
                     textBoxIP2.Focus();
                     textBoxIP2.SelectAll();
@@ -249,12 +249,12 @@ namespace TestWinform
         /// </summary>
         private void OnUpdateEndIP4(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
             bool shift = e.Shift;
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
                 try
                 {
@@ -278,7 +278,7 @@ namespace TestWinform
                 }
                 // Also reached after a failed parse, so Backspace or Delete that empties the box
                 // moves focus back to textBoxIP3.
-                if (bBS && textBoxIP4.Text.Length == 0)
+                if (deleteOrBack && textBoxIP4.Text.Length == 0)
                 {
                     textBoxIP3.Focus();
                     textBoxIP3.SelectAll();
@@ -328,12 +328,12 @@ namespace TestWinform
         /// </summary>
         private void OnCheckMask1(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
             bool shift = e.Shift;
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1) && !shift)
+            if ((topRowDigit || keypadDigit) && !shift)
             {
                 if (textBoxMask1.Text.Length == 3)
                     textBoxMask2.Focus();
@@ -359,17 +359,17 @@ namespace TestWinform
         /// </summary>
         private void OnCheckMask2(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
             bool shift = e.Shift;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
                 if (textBoxMask2.Text.Length == 3)
                     textBoxMask3.Focus();
-                else if (bBS && textBoxMask2.Text.Length == 0)
+                else if (deleteOrBack && textBoxMask2.Text.Length == 0)
                 {
                     textBoxMask1.Focus();
                     textBoxMask1.SelectAll();
@@ -398,17 +398,17 @@ namespace TestWinform
         /// </summary>
         private void OnCheckMask3(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
             bool shift = e.Shift;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
                 if (textBoxMask3.Text.Length == 3)
                     textBoxMask4.Focus();
-                else if (bBS && textBoxMask3.Text.Length == 0)
+                else if (deleteOrBack && textBoxMask3.Text.Length == 0)
                 {
                     textBoxMask2.Focus();
                     textBoxMask2.SelectAll();
@@ -437,11 +437,11 @@ namespace TestWinform
         /// </summary>
         private void OnCheckMask4(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
             bool shift = e.Shift;
 
-            if (!(num || num1) || shift)
+            if (!(topRowDigit || keypadDigit) || shift)
             {
                 if (textBoxMask4.Text.Length > 0 && !IsNumeric(textBoxMask4.Text))
                 {
@@ -480,12 +480,12 @@ namespace TestWinform
         /// </summary>
         private void OnCheckGate1(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
             bool shift = e.Shift;
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1) && !shift)
+            if ((topRowDigit || keypadDigit) && !shift)
             {
                 if (textBoxGate1.Text.Length == 3)
                 {
@@ -514,20 +514,20 @@ namespace TestWinform
         /// </summary>
         private void OnCheckGate2(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
             bool shift = e.Shift;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
                 if (textBoxGate2.Text.Length == 3)
                 {
                     textBoxGate3.Focus();
                     textBoxGate3.SelectAll();
                 }
-                else if (bBS && textBoxGate2.Text.Length == 0)
+                else if (deleteOrBack && textBoxGate2.Text.Length == 0)
                 {
                     textBoxGate1.Focus();
                     textBoxGate1.SelectAll();
@@ -556,20 +556,20 @@ namespace TestWinform
         /// </summary>
         private void OnCheckGate3(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
             bool shift = e.Shift;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
             bool dot = (e.KeyCode == Keys.Decimal);
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
                 if (textBoxGate3.Text.Length == 3)
                 {
                     textBoxGate4.Focus();
                     textBoxGate4.SelectAll();
                 }
-                else if (bBS && textBoxGate3.Text.Length == 0)
+                else if (deleteOrBack && textBoxGate3.Text.Length == 0)
                 {
                     textBoxGate2.Focus();
                     textBoxGate2.SelectAll();
@@ -599,14 +599,14 @@ namespace TestWinform
         /// </summary>
         private void OnCheckGate4(object sender, KeyEventArgs e)
         {
-            bool num = 47 < (int)e.KeyCode && 57 >= (int)e.KeyCode;
-            bool num1 = 96 <= (int)e.KeyCode && 105 >= (int)e.KeyCode;
+            bool topRowDigit = e.KeyCode >= Keys.D0 && e.KeyCode <= Keys.D9;
+            bool keypadDigit = e.KeyCode >= Keys.NumPad0 && e.KeyCode <= Keys.NumPad9;
             bool shift = e.Shift;
-            bool bBS = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
+            bool deleteOrBack = (e.KeyCode == Keys.Delete) || (e.KeyCode == Keys.Back);
 
-            if ((num || num1 || bBS) && !shift)
+            if ((topRowDigit || keypadDigit || deleteOrBack) && !shift)
             {
-                if (bBS && textBoxGate4.Text.Length == 0)
+                if (deleteOrBack && textBoxGate4.Text.Length == 0)
                 {
                     textBoxGate3.Focus();
                     textBoxGate3.SelectAll();
