@@ -543,14 +543,14 @@ namespace Britetec.VidosLite.ConfigManager.ConfigXmlLib
       const int WBMODE_SODIUM_AUTO = 7;
       const int WBMODE_SODIUM_BASIC_HOLD = 8;
 
-      int A = MultipleValue("WhiteBalance/Mode") ? -1 : GetInt("WhiteBalance/Mode");
+      int whiteBalanceMode = MultipleValue("WhiteBalance/Mode") ? -1 : GetInt("WhiteBalance/Mode");
 
       bool wbSodiumSlidebarVis = false;
       bool manualRGBSlidebarVis = false;
       bool sodiumRegionsVis = false;
       bool wbSodiumSlidebarEnable = false;
 
-      switch (A)
+      switch (whiteBalanceMode)
       {
         case -1:
           break;
@@ -597,20 +597,20 @@ namespace Britetec.VidosLite.ConfigManager.ConfigXmlLib
       }
       else
       {
-        int i = GetInt("NIGHT_MODE_SHUTTER");   // value depends on Exp (shutter & mag)
-        int j = 12;
-        if (i < -7) j = -11;
+        int nightModeShutter = GetInt("NIGHT_MODE_SHUTTER");   // value depends on Exp (shutter & mag)
+        int switchBackThreshold = 12;
+        if (nightModeShutter < -7) switchBackThreshold = -11;
         else
         {
-          if (i < 1) j = -3;
+          if (nightModeShutter < 1) switchBackThreshold = -3;
           else
           {
-            if (i < 9) j = 4;
-            else j = 12;
+            if (nightModeShutter < 9) switchBackThreshold = 4;
+            else switchBackThreshold = 12;
           }
         }
 
-        Set(j, "DayNight/SwitchBackThreshold");
+        Set(switchBackThreshold, "DayNight/SwitchBackThreshold");
       }
     }
   }
