@@ -498,9 +498,9 @@ namespace Seltedex.DeviceSDK
         public static bool SetAWBWorkMode(IntPtr handle, int value) { return Set(handle, "CamApp//AWBWorkMode", value); }
         public static bool SetAutoControlCammeraEnable(IntPtr handle, int value) { return Set(handle, "CamApp//AutoControlAll", value); }
         public static bool SetCaptureAutoParamEnable(IntPtr handle, int value) { return Set(handle, "CamApp//CaptureAutoParam", value); }
-        public static bool SetManualCaptureShutter(IntPtr handle, int a, int b) { return Set(handle, "CamApp//CaptureShutterEnable", a, "CamApp//CaptureShutter", b); }
-        public static bool SetManualCaptureGain(IntPtr handle, int a, int b) { return Set(handle, "CamApp//CaptureGainEnable", a, "CamApp//CaptureGain", b); }
-        public static bool SetManualCaptureSharpen(IntPtr handle, int a, int b) { return Set(handle, "CamApp//CaptureSharpenEnable", a, "CamApp//CaptureSharpen", b); }
+        public static bool SetManualCaptureShutter(IntPtr handle, int enable, int shutter) { return Set(handle, "CamApp//CaptureShutterEnable", enable, "CamApp//CaptureShutter", shutter); }
+        public static bool SetManualCaptureGain(IntPtr handle, int enable, int gain) { return Set(handle, "CamApp//CaptureGainEnable", enable, "CamApp//CaptureGain", gain); }
+        public static bool SetManualCaptureSharpen(IntPtr handle, int enable, int sharpen) { return Set(handle, "CamApp//CaptureSharpenEnable", enable, "CamApp//CaptureSharpen", sharpen); }
         public static bool StartCameraTest(IntPtr handle) { return Set(handle, "CameraTest", DateTime.Now); }
 
         /// <summary>Shutter min, shutter max, gain min, gain max.</summary>
