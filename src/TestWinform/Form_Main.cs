@@ -29,7 +29,7 @@ namespace TestWinform
 
         /// <summary>
         /// A key's path and the camera command whose case sets that camera value (the one
-        /// CorythosaurusDevice.2.cs reads into the key, where it reads one). A row of more than one path is the group
+        /// CorythosaurusDevice.DeviceInfo.cs reads into the key, where it reads one). A row of more than one path is the group
         /// of a command whose case reads a ParameterKey[], in the order the case reads it; a key
         /// in several rows goes with the first. Keys in no row are sent with 保存参数.
         /// </summary>
