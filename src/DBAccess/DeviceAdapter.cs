@@ -22,13 +22,13 @@ namespace DBAccess
         [global::System.ComponentModel.DataObjectMethodAttribute(global::System.ComponentModel.DataObjectMethodType.Select, true)]
         public virtual DeviceManageDataSet.DeviceDataTable QueryData(string SQL)
         {
-            SQLiteCommand who = new SQLiteCommand();
-            who.Connection = this.Connection;
-            who.CommandType = CommandType.Text;
-            who.CommandText = SQL;
+            SQLiteCommand selectCommand = new SQLiteCommand();
+            selectCommand.Connection = this.Connection;
+            selectCommand.CommandType = CommandType.Text;
+            selectCommand.CommandText = SQL;
             // Replaces the adapter's select command, so later fills through this adapter run this
             // query until it is replaced again.
-            this.Adapter.SelectCommand = who;
+            this.Adapter.SelectCommand = selectCommand;
             DeviceManageDataSet.DeviceDataTable dataTable = new DeviceManageDataSet.DeviceDataTable();
             this.Adapter.Fill(dataTable);
 
@@ -36,11 +36,11 @@ namespace DBAccess
         }
         public virtual int QueryDataMaxRowID()
         {
-            SQLiteCommand who = new SQLiteCommand();
-            who.Connection = this.Connection;
-            who.CommandType = CommandType.Text;
-            who.CommandText = "select max(DeviceID) as MaxRowID from Device;";
-            this.Adapter.SelectCommand = who;
+            SQLiteCommand selectCommand = new SQLiteCommand();
+            selectCommand.Connection = this.Connection;
+            selectCommand.CommandType = CommandType.Text;
+            selectCommand.CommandText = "select max(DeviceID) as MaxRowID from Device;";
+            this.Adapter.SelectCommand = selectCommand;
             DataSet dataset = new DataSet();
             this.Adapter.Fill(dataset);
 

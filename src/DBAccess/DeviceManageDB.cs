@@ -127,7 +127,7 @@ namespace DBAccess
                         // A new ID is the current maximum plus one, read under the same lock as
                         // the insert, so two calls on this object cannot pick the same ID.
                         dr[0] = adapter.QueryDataMaxRowID() + 1;
-                        table.AddDeviceRow((DeviceManageDataSet.DeviceRow)dr);
+                        table.AddDeviceRow(dr);
                     }
                     else
                     {

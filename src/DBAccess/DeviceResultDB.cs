@@ -375,8 +375,7 @@ namespace DBAccess
                         // commit methods use for unmarked rows.
                         cmd.Parameters.AddWithValue("@ResultMark", ResultMark ?? "");
                         cmd.Parameters.AddWithValue("@DeviceResultID", DeviceResultID);
-                        result = cmd.ExecuteNonQuery() == 1;
-                        return result;
+                        return cmd.ExecuteNonQuery() == 1;
                     }
                     catch (Exception exp)
                     {

@@ -43,12 +43,12 @@ namespace DBAccess
             selectCommand.CommandType = System.Data.CommandType.Text;
             selectCommand.CommandText = "select max(OptionID) as MaxRowID from Option;";
             this.Adapter.SelectCommand = selectCommand;
-            DataSet dataTable = new DataSet();
-            this.Adapter.Fill(dataTable);
+            DataSet dataSet = new DataSet();
+            this.Adapter.Fill(dataSet);
             int result = 1;
             // The result table is named after the adapter's table mapping, so Tables["Option"]
             // depends on that mapping.
-            if (!int.TryParse(dataTable.Tables["Option"].Rows[0]["MaxRowID"].ToString(), out result))
+            if (!int.TryParse(dataSet.Tables["Option"].Rows[0]["MaxRowID"].ToString(), out result))
             {
                 result = 1;
             }

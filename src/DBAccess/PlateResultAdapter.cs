@@ -41,12 +41,12 @@ namespace DBAccess
             selectCommand.CommandType = System.Data.CommandType.Text;
             selectCommand.CommandText = "select max(DeviceResultID) as MaxRowID from PlateResult;";
             this.Adapter.SelectCommand = selectCommand;
-            DataSet dataTable = new DataSet();
-            this.Adapter.Fill(dataTable);
+            DataSet dataSet = new DataSet();
+            this.Adapter.Fill(dataSet);
             int result = 0;
             // Reads the table named PlateResult, so this relies on the adapter's table mapping to
             // name the filled table that way.
-            if (!int.TryParse(dataTable.Tables["PlateResult"].Rows[0]["MaxRowID"].ToString(), out result))
+            if (!int.TryParse(dataSet.Tables["PlateResult"].Rows[0]["MaxRowID"].ToString(), out result))
             {
                 result = 0;
             }

@@ -496,11 +496,11 @@ namespace PlateResultFile
 
                 // The .inf file is built from the parsed detail lines and ends with a result-type
                 // line.
-                string[] strs = ISDKDevice.ParsePlateXmlStringEx(AppendInfo);
+                string[] infoLines = ISDKDevice.ParsePlateXmlStringEx(AppendInfo);
 
                 using (StreamWriter sw = new StreamWriter(strFileName, false, Encoding.UTF8))
                 {
-                    foreach (string item in strs)
+                    foreach (string item in infoLines)
                     {
                         sw.WriteLine(item.Trim().Trim('\0'));
                     }
@@ -548,7 +548,7 @@ namespace PlateResultFile
                 // The video frame name comes from the detail line that contains 视频帧名. The text
                 // after ':' is used only when the line splits into exactly two parts. A value
                 // containing NULL becomes empty.
-                string vedioName = strs.FirstOrDefault((r) => r.Contains("视频帧名") );
+                string vedioName = infoLines.FirstOrDefault((r) => r.Contains("视频帧名") );
                 if(!string.IsNullOrEmpty(vedioName))
                 {
                   var names =  vedioName.Split(':');
@@ -653,8 +653,8 @@ namespace PlateResultFile
                 {
                     string m = results[i];
                     int idx = m.IndexOf('}');
-                    string flag = m.Substring(0, idx).Trim();
-                    switch (flag.ToUpper())
+                    string placeholder = m.Substring(0, idx).Trim();
+                    switch (placeholder.ToUpper())
                     {
                         case "YEAR":
                             {
