@@ -393,7 +393,7 @@ namespace DBAccess
         /// <param name="fromT">起始</param>
         /// <param name="endT">结束</param>
         /// <returns></returns>
-        public DeviceManageDataSet.PlateResultDataTable QueryPlateResult(string plateNo, string recorderType, string roadNo, string peccancy, string cardType
+        public DeviceManageDataSet.PlateResultDataTable QueryPlateResult(string plateNo, string recorderType, string roadNo, string peccancy, string carType
             , string mark, DateTime? fromT, DateTime? endT)
         {
             DeviceManageDataSet.PlateResultDataTable table = null;
@@ -429,9 +429,9 @@ namespace DBAccess
                     {
                         sql += string.Format(" AND Peccancy = '{0}'", EscapeSql(peccancy));
                     }
-                    if (!string.IsNullOrEmpty(cardType))
+                    if (!string.IsNullOrEmpty(carType))
                     {
-                        sql += string.Format(" AND CarType = '{0}'", EscapeSql(cardType));
+                        sql += string.Format(" AND CarType = '{0}'", EscapeSql(carType));
                     }
                     if (!string.IsNullOrEmpty(mark))
                     {

@@ -2068,13 +2068,13 @@ namespace Seltedex.SmartDevice
         /// </summary>
         /// <param name="plateNO"></param>
         /// <returns></returns>
-        public virtual DeviceManageDataSet.PlateResultDataTable QueryPlateResult(String plateNo, String recorderType,String roadNo, String peccancy, String cardType, String mark, DateTime? from, DateTime? end)
+        public virtual DeviceManageDataSet.PlateResultDataTable QueryPlateResult(String plateNo, String recorderType,String roadNo, String peccancy, String carType, String mark, DateTime? from, DateTime? end)
         {
             try
             {
                 using (DBAccess.DeviceResultDB resultDB = new DBAccess.DeviceResultDB(ResultSavePathValue, "", false, false))
                 {
-                   return resultDB.QueryPlateResult(plateNo, recorderType,roadNo, peccancy, cardType, mark, from, end);
+                   return resultDB.QueryPlateResult(plateNo, recorderType,roadNo, peccancy, carType, mark, from, end);
                 }
             } 
             catch (Exception ex)
