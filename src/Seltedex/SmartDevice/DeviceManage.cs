@@ -579,6 +579,35 @@ namespace Seltedex.SmartDevice
             return res;
         }
         /// <summary>
+        /// Writes the device's record with all five save paths joined by '*'.
+        /// </summary>
+        private void SaveDeviceRecord(SeltedexDevice device)
+        {
+            string savePath = device.SavePath + "*" +
+                              device.ResultSavePath + "*" +
+                              device.MJPEGSavePath + "*" +
+                              device.H264SavePath + "*" +
+                              device.ComposeImagePath;
+            UpdateDevice(device.ID.Value,
+                         device.DeviceName,
+                         device.IP,
+                         device.MAC,
+                         device.AutoConnect,
+                         savePath,
+                         0,
+                         0,
+                         device.ResultLength,
+                         device.BigImgFile,
+                         device.SmallImgFile,
+                         device.BinImgFile,
+                         device.PlateFile,
+                         device.AttachFile,
+                         device.RecodeFile,
+                         device.DeviceSN,
+                         device.ProductName);
+        }
+
+        /// <summary>
         /// 关闭设备，特殊的时候调用
         /// </summary>
         /// <param name="device"></param>
@@ -592,32 +621,7 @@ namespace Seltedex.SmartDevice
             {
 
                 res = device.DisconnectDevice(string.Format("【{0}】设备已关闭..", device.IP));
-                // Saves all five path parts, as Dispose does.
-                string savePath = device.SavePath + "*" +
-                                        device.ResultSavePath + "*" +
-                                        device.MJPEGSavePath +  "*" +
-                                        device.H264SavePath + "*" +
-                                        device.ComposeImagePath;
-
-
-                UpdateDevice(device.ID.Value, 
-                                            device.DeviceName, 
-                                            device.IP, 
-                                            device.MAC, 
-                                            device.AutoConnect, 
-                                            savePath,
-                                            0,
-                                            0,
-                                            device.ResultLength, 
-                                            device.BigImgFile,
-                                            device.SmallImgFile,
-                                            device.BinImgFile,
-                                            device.PlateFile,
-                                            device.AttachFile,
-                                            device.RecodeFile,
-                                            device.DeviceSN,
-                                            device.ProductName
-                                            );
+                SaveDeviceRecord(device);
             }
             catch (Exception ex)
             {
@@ -1904,28 +1908,7 @@ namespace Seltedex.SmartDevice
                     // disposed on a pool thread.
                     foreach (SeltedexDevice device in devices)
                     {
-                        string savePath =
-                                        device.SavePath + "*" +
-                                        device.ResultSavePath + "*" +
-                                        device.MJPEGSavePath + "*" +
-                                        device.H264SavePath + "*" +
-                                        device.ComposeImagePath;
-                        UpdateDevice(device.ID.Value,
-                                            device.DeviceName, device.IP,
-                                            device.MAC,
-                                            device.AutoConnect,
-                                            savePath,
-                                            0,
-                                            0,
-                                            device.ResultLength,
-                                            device.BigImgFile,
-                                            device.SmallImgFile,
-                                            device.BinImgFile,
-                                            device.PlateFile,
-                                            device.AttachFile,
-                                            device.RecodeFile,
-                                            device.DeviceSN,
-                                            device.ProductName);
+                        SaveDeviceRecord(device);
 
                         ThreadPool.QueueUserWorkItem(new WaitCallback(DisposeDevice), device);
                     }
